@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class FixEffect : MonoBehaviour
+{
+	
+	private void Delete ()
+	{
+		Destroy(gameObject);
+	}
+}

@@ -1,0 +1,47 @@
+using UnityEngine;
+
+public class FrozenResizeTabButton : MonoBehaviour {
+
+    private const float _minFactor = 0.8f;
+    private const float _acc = .5f;
+
+	void Start () {
+        _button = GetComponent<UIPanelTab>();
+        _scale = transform.localScale;
+    }
+
+    UIPanelTab _button;
+    Vector3 _scale;
+
+    float _factor = 1;
+    float _speed = 1;
+
+    void Update()
+    {
+        if (_button.Value && _factor > _minFactor)
+        {
+            _speed += _acc * Time.deltaTime;
+
+            _factor -= _speed * Time.deltaTime;
+            if (_factor <= _minFactor)
+            {
+                _speed = 0.5f;
+                _factor = _minFactor;
+            }
+
+            transform.localScale = new Vector3(_scale.x * _factor, _scale.y * _factor, _scale.z);
+        }
+        else if (!_button.Value && _factor < 1)
+        {
+            _speed += _acc * Time.deltaTime;
+
+            _factor += _speed * Time.deltaTime;
+            if (_factor >= 1)
+            {
+                _speed = 0.5f;
+                _factor = 1;
+            }
+            transform.localScale = new Vector3(_scale.x * _factor, _scale.y * _factor, _scale.z);
+        }
+    }
+}

@@ -1,0 +1,12 @@
+/*
+ * Numeric attribute value, readable and writable, tagged with its AttributeType.
+ */
+#region
+
+#endregion
+
+public interface IAttribute
+{
+    float Value { get; set; }
+    AttributeType AttributeType { get; }
+}

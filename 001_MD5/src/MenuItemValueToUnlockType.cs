@@ -1,0 +1,12 @@
+/*
+ * Two unlock criteria: MaxPetLevel as 0 and PetLevel as 1.
+ */
+#region
+
+#endregion
+
+public enum MenuItemValueToUnlockType
+{
+    MaxPetLevel,
+    PetLevel
+}

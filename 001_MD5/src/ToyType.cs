@@ -1,0 +1,8 @@
+public enum ToyType
+{
+	Ball,
+	Bear, 
+	Duck, 
+	Frog, 
+	Hedgehog,
+}

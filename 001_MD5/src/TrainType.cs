@@ -1,0 +1,7 @@
+public enum TrainType
+{
+    Sit,
+    LayDown,
+    PlayDead,
+    GiveFive
+}

@@ -1,0 +1,5 @@
+public enum UpdateType
+{
+    EveryUpdate,
+    AnimEnd
+}

@@ -1,0 +1,7 @@
+namespace FrozenFramework.ReusableObject
+{
+    public interface ICreateReusableObject<T>
+    {
+        IReusableObject<T> Create(T type);
+    }
+}
