@@ -40,7 +40,7 @@ public static class Constants {
 	/// <summary>
 	/// Indicates the product type that is currently running.
 	/// </summary>
-	public const ProductType Product = ProductType.Store_GooglePlay;
+	public const ProductType Product = ProductType.GooglePlayFreemium;
 
 	/***********************************************************/
 	/***********************************************************/

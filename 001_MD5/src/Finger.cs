@@ -334,7 +334,7 @@ public class Finger : MonoBehaviour, IOriginator
     /// </summary>
     private bool OverPet()
     {
-        if (GameLogic.Instance.Pets.Count != 0 || GameLogic.PopupPetName.State != PopupState.Hidden ||
+        if (GameLogic.Instance.Pets.Count != 0 || GameLogic.PopupPetName.State != PopupPetNameScript.PopupState.Hide ||
             GameLogic.Instance.LeftPanel.CurrentPanel.name == "p_PetShop")
         {
             Disable();

@@ -53,7 +53,7 @@ public class FreeCoinsScript : MonoBehaviour
             var go2 = (GameObject)Instantiate(_freeCoinsItemPrefab);
             go2.name = go2.name.Replace("(Clone)", string.Empty);
             _scroll.AddItem(go2);
-            go2.GetComponent<FreeCoinsItem>().Reset(Strings.Get(StringsKeys.Text_FollowTwitter), () => string.Format("+{0}", Constants.VALUE_COINS),
+            go2.GetComponent<FreeCoinsItem>().Reset(Strings.Get(StringsKeys.Text_FollowTwitter), () => string.Format("+{0}", Constants.FollowPrize),
                         () => PlayerPrefs.GetInt(PlayerPrefsKeys.IsFollowingOnTwitter.ToString(), 0) == 1, FollowTwitter);
             
             var go3 = (GameObject)Instantiate(_freeCoinsItemPrefab);
@@ -76,7 +76,7 @@ public class FreeCoinsScript : MonoBehaviour
                 go5.name = go5.name.Replace("(Clone)", string.Empty);
                 _scroll.AddItem(go5);
                 go5.GetComponent<FreeCoinsItem>().Reset(string.Format(Strings.Get(StringsKeys.Text_ShareCode), GameLogic.Instance.Player.MyCode) + "\n=> Twitter",
-                    () => string.Format("+{0}", Constants.VALUE_COINS / 2),
+                    () => string.Format("+{0}", Constants.MessageSentPrize),
                     () =>
                     {
                         var date = PlayerPrefs.GetString(PlayerPrefsKeys.LastSentTwitter.ToString(), string.Empty);
@@ -95,7 +95,7 @@ public class FreeCoinsScript : MonoBehaviour
                 go6.name = go6.name.Replace("(Clone)", string.Empty);
                 _scroll.AddItem(go6);
                 go6.GetComponent<FreeCoinsItem>().Reset(string.Format(Strings.Get(StringsKeys.Text_ShareCode), GameLogic.Instance.Player.MyCode) + "\n=> Facebook",
-                    () => string.Format("+{0}", Constants.VALUE_COINS/2),
+                    () => string.Format("+{0}", Constants.MessageSentPrize),
                     () =>
                     {
                         var date = PlayerPrefs.GetString(PlayerPrefsKeys.LastSentFacebook.ToString(), string.Empty);
@@ -112,7 +112,7 @@ public class FreeCoinsScript : MonoBehaviour
             go7.name = go7.name.Replace("(Clone)", string.Empty);
             _scroll.AddItem(go7);
             go7.GetComponent<FreeCoinsItem>().Reset(string.Format(Strings.Get(StringsKeys.Text_ChangeFriendCode), GameLogic.Instance.Player.FriendCode),
-                () => (GameLogic.Instance.Player.IsSetFriendCode ? string.Empty: string.Format("+{0}", Constants.VALUE_COINS)),
+                () => (GameLogic.Instance.Player.IsSetFriendCode ? string.Empty: string.Format("+{0}", Constants.ShareCodePrize)),
                 () => false, EnterCode);
         }
     }
@@ -120,7 +120,7 @@ public class FreeCoinsScript : MonoBehaviour
     void ShowShareCodeAlert()
     {
         string title = string.Format(Strings.Get(StringsKeys.Text_ShareCode), GameLogic.Instance.Player.MyCode);
-        string desc = string.Format(Strings.Get(StringsKeys.Text_CodeDesc), Constants.VALUE_COINS);
+        string desc = string.Format(Strings.Get(StringsKeys.Text_CodeDesc), Constants.ShareCodePrize);
         EtceteraAndroid.showAlert(title, desc, Strings.Get(StringsKeys.Button_Back), Strings.Get(StringsKeys.Button_Ok));
     }
 
@@ -178,7 +178,7 @@ public class FreeCoinsScript : MonoBehaviour
     void EnterCode()
     {
         string title = string.Format(Strings.Get(StringsKeys.Text_ChangeFriendCode), GameLogic.Instance.Player.FriendCode);
-        string desc = string.Format(Strings.Get(StringsKeys.Text_DescChangeFriendCode), Constants.VALUE_COINS);
+        string desc = string.Format(Strings.Get(StringsKeys.Text_DescChangeFriendCode), Constants.ShareCodePrize);
         EtceteraAndroidManager.promptFinishedWithTextEvent += EnterCodeOkEvent;
         EtceteraAndroidManager.promptCancelledEvent += EnterCodeCancelEvent;
         EtceteraAndroid.showAlertPrompt(title, desc, string.Empty, GameLogic.Instance.Player.FriendCode ?? string.Empty, Strings.Get(StringsKeys.Button_Ok), Strings.Get(StringsKeys.Button_Cancel));
@@ -209,7 +209,7 @@ public class FreeCoinsScript : MonoBehaviour
                     if (!GameLogic.Instance.Player.IsSetFriendCode)
                     {
                         GameLogic.Instance.Player.IsSetFriendCode = true;
-                        var coins = Constants.VALUE_COINS;
+                        var coins = Constants.ShareCodePrize;
                         string message = string.Format("{0}!", string.Format(Strings.Get(StringsKeys.Text_ReceivedCoins), coins));
                         EtceteraAndroid.showToast(message, false);
                         GameLogic.Instance.Paws = GameLogic.Instance.Paws + coins;
@@ -220,14 +220,14 @@ public class FreeCoinsScript : MonoBehaviour
                 else
                 {
                     EtceteraAndroid.showAlert(Strings.Get(StringsKeys.Title_InvalidCode),
-                        string.Format(Strings.Get(StringsKeys.Text_DescChangeFriendCode), Constants.VALUE_COINS), Strings.Get(StringsKeys.Button_Ok));
+                        string.Format(Strings.Get(StringsKeys.Text_DescChangeFriendCode), Constants.ShareCodePrize), Strings.Get(StringsKeys.Button_Ok));
                 }
             });                    
         }
         else
         {
             EtceteraAndroid.showAlert( Strings.Get(StringsKeys.Title_InvalidCode),
-                string.Format(Strings.Get(StringsKeys.Text_DescChangeFriendCode), Constants.VALUE_COINS), Strings.Get(StringsKeys.Button_Ok));
+                string.Format(Strings.Get(StringsKeys.Text_DescChangeFriendCode), Constants.ShareCodePrize), Strings.Get(StringsKeys.Button_Ok));
         }
     }
 }

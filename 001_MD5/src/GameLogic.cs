@@ -173,7 +173,7 @@ public class GameLogic : MonoBehaviour, IOriginator
     {
         get
         {
-            return PopupPaws.State != PopupPawsScript.PopUpState.Hide ||
+            return PopupPaws.State != PopupPawsScript.PopupState.Hide ||
                    PopupPetName.State != PopupPetNameScript.PopupState.Hide ||
                    GameManager.PopupScript.State != PopupScript.PopupState.Hide ||
                    RankingScript.State != RankingScript.PopupState.Hide ||

@@ -6,7 +6,7 @@ using System;
 
 public class AnotherMissionsMD:IMissionDependency
 {
-	public AnotherMissionsMD(IList<MissionType> missionTypes)
+	public AnotherMissionsMD(params MissionType[] missionTypes)
 	{
 		MissionTypes=missionTypes;
 	}

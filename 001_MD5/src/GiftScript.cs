@@ -150,7 +150,7 @@ public class GiftScript : MonoBehaviour
 
             if (GameManager.IAPProducts != null)
             {                
-                _elixirPrice.Text = GameManager.IAPProducts[IAP.Elixir.ToString()].price;                
+                _elixirPrice.Text = GameManager.IAPProducts[Constants.IAP_Elixir.ToString()].price;                
             }
         }
 
@@ -427,7 +427,7 @@ public class GiftScript : MonoBehaviour
                     FrozenPlayerPrefs.SetInt(PlayerPrefsKeys.HasNoAds.ToString(), 1);
                 }
             };
-            IAP.purchaseConsumableProduct(IAP.Elixir, a);
+            IAP.purchaseConsumableProduct(Constants.IAP_Elixir, a);
         }
     }
     #endregion

@@ -187,7 +187,7 @@ public class Grid : MonoBehaviour, IOriginator {
 		return closestCell;
 	}
 	
-	public Cell GetClosestCell(float x, float y, bool isScreen)
+	public Cell GetClosestCell(float x, float y, bool isScreen = false)
 	{
 		Column column = GetClosestColumn(x, y, isScreen);
 		return this.GetClosestCell(x, y, isScreen, column);

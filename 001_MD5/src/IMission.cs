@@ -37,4 +37,5 @@ public interface IMission<T, U, R> : IOriginator
     float CurrentValue { get; }
     float TargetValue { get; }
     bool IsDone { get; }
+    IList<IMissionDependency> Dependencies { get; set; }
 }

@@ -37,7 +37,7 @@ public static class MissionManagerConfigurator
             100f,
             RewardType.Coin,
             1,
-            new MissionEventType[] { MissionEventType.Bought_Pet },
+            new MissionEventType[] { MissionEventType.Buy_Pet },
             () => Callback("ACHIEVEMENT_ID_BUY_FIRST_PET", missionAccomplished)
         );
         _missionManager[mission.Id] = mission;

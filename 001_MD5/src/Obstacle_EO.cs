@@ -4,7 +4,7 @@ using FrozenFramework.Patterns;
 using UnityEngine;
 using Object = UnityEngine.Object;
 
-public class Obstacle_EO : MonoBehaviour, IBoundaryObstacle {
+public class Obstacle_EO : MonoBehaviour, IBoundaryObstacle, IEnvironmentObject {
     public ObstacleType _obstacleType;
 
     #region IEnvironmentObject interface members
@@ -101,7 +101,7 @@ public class Obstacle_EO : MonoBehaviour, IBoundaryObstacle {
         }
         CellsUsedInGrid = cellsUsed;
         Vector2 position = Grid.CellsPositionMean(cellsUsed);
-        transform.position = position + new Vector3(0.0f, 0.0f, Grid.Instance.ZDepth(position.y + AdjustZDepth));
+        transform.position = (Vector3)position + new Vector3(0.0f, 0.0f, Grid.Instance.ZDepth(position.y + AdjustZDepth));
     }
 
     public IMemento CreateMemento() {

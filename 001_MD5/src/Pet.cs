@@ -245,7 +245,7 @@ public class Pet : MonoBehaviour, IOriginator
             }
             return;
         }
-        if (Action.UpdateType == UpdateType.Normal)
+        if (Action.UpdateType == UpdateType.EveryUpdate)
         {
             ChangeAction();
         }

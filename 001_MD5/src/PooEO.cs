@@ -146,7 +146,7 @@ public class PooEO : MonoBehaviour, IEnvironmentObject, ITapAction {
         }
         CellsUsedInGrid = cellsUsed;
         Vector2 position = Grid.CellsPositionMean(cellsUsed);
-        transform.position = position + new Vector3(0.0f, 0.0f, Grid.Instance.ZDepth(position.y + AdjustZDepth));
+        transform.position = (Vector3)position + new Vector3(0.0f, 0.0f, Grid.Instance.ZDepth(position.y + AdjustZDepth));
     }
 
     public IMemento CreateMemento() {

@@ -41,6 +41,7 @@ public class ReachLevelMission : IOriginator, IMission<MissionType, MissionEvent
 
     public float TargetValue { get; private set; }
     public bool IsDone { get { return GameLogic.Instance.MaxPetLevel >= TargetValue; } }
+    public IList<IMissionDependency> Dependencies { get; set; }
 
     #endregion
 

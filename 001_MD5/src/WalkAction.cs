@@ -150,7 +150,7 @@ public class WalkAction : IAction
             return null;
         }
 
-        if (_endCell.EnvironmentObject != null && _endCell.EnvironmentObject.ActionType == ActionType.Attribute || Random.value < 0.02f)
+        if (_endCell.EnvironmentObject != null && Constants.ActionTypeToAttributeType.ContainsKey(_endCell.EnvironmentObject.ActionType) || Random.value < 0.02f)
         {
             _pet.PlayAnim(AnimationType.Run);
             IsRunning = true;

@@ -199,7 +199,7 @@ public class WaterBowl_AutoEO : MonoBehaviour, IEnvironmentObject, IQuantity {
         }
         CellsUsedInGrid = cellsUsed;
         Vector2 position = Grid.CellsPositionMean(cellsUsed);
-        transform.position = position + new Vector3(0.0f, 0.0f, Grid.Instance.ZDepth(position.y + AdjustZDepth));
+        transform.position = (Vector3)position + new Vector3(0.0f, 0.0f, Grid.Instance.ZDepth(position.y + AdjustZDepth));
 
         Quantity = eoMemento.Quantity;
         _fromMemento = true;

@@ -1,0 +1,144 @@
+#define DEBUG_LEVEL_LOG
+// The framework's jobs F1-F5 through its real classes and the example's entities, then its rules.
+using System;
+using System.IO;
+using Example;
+using FrozenFramework;
+using FrozenFramework.Localization;
+using FrozenFramework.Messaging;
+using FrozenFramework.Utils;
+using UnityEngine;
+using Xunit;
+
+public class FrameworkTests
+{
+    private enum OtherText { Goodbye, Hello, Missing }
+
+    private static Lamp NewLamp()
+    {
+        Engine.Reset();
+        return new GameObject("lamp").AddComponent<Lamp>();
+    }
+
+    private static string Output(Action action)
+    {
+        var old = Console.Out;
+        var writer = new StringWriter();
+        Console.SetOut(writer);
+        try
+        {
+            action();
+        }
+        finally
+        {
+            Console.SetOut(old);
+        }
+        return writer.ToString();
+    }
+
+    [Fact]
+    public void F1_MessageRoutedToStateStartsDelayedChangeThroughTimer()
+    {
+        var lamp = NewLamp();
+        Assert.True(lamp.Machine.HandleMessage(new Telegram(null, lamp, "switch")));
+        Engine.Step(0.5f);
+        Assert.IsType<LampOff>(lamp.Machine.CurrentState);
+        Engine.Step(0.5f);
+        Assert.IsType<LampOn>(lamp.Machine.CurrentState);
+        Engine.Step(0.25f);
+        Assert.Equal(0.25f, ((LampOn)lamp.Machine.CurrentState).Lit);
+    }
+
+    [Fact]
+    public void F1_ImmediateChangeCancelsDelayedOne_UnknownMessageNotHandled()
+    {
+        var lamp = NewLamp();
+        Assert.False(lamp.Machine.HandleMessage(new Telegram(null, lamp, "knock")));
+        lamp.Machine.HandleMessage(new Telegram(null, lamp, "switch"));
+        var off = new LampOff();
+        lamp.Machine.ChangeState(off);
+        Engine.Step(2f);
+        Assert.Same(off, lamp.Machine.CurrentState);
+    }
+
+    [Fact]
+    public void F2_TelegramDispatchedToEntity()
+    {
+        var lamp = NewLamp();
+        lamp.Machine.ChangeState(new LampOn());
+        var wallSwitch = new GameObject("wall switch").AddComponent<GameEntity>();
+        Assert.Contains("from wall switch", Output(() => MessageDispatcher.Instance.DispatchMsg(wallSwitch, lamp, "switch")));
+        Assert.IsType<LampOff>(lamp.Machine.CurrentState);
+    }
+
+    [Fact]
+    public void F2_UnhandledAndUndeliverableMessagesAreReported()
+    {
+        var lamp = NewLamp();
+        Assert.Equal("Message not Handled", Output(() => MessageDispatcher.Instance.DispatchMsg(null, lamp, "knock")));
+        Assert.Equal("Receiver not found to deliver the message", Output(() => MessageDispatcher.Instance.DispatchMsg(lamp, null, "switch")));
+    }
+
+    [Fact]
+    public void F3_PoolRisesReturnsReusesByTypeAndDeactivatesAll()
+    {
+        var factory = ToyMaker.NewFactory();
+        var ball = factory.RiseReusableObject(Shape.Ball);
+        ball.Deactivate();
+        Assert.Equal(0, factory.GetLiveNumberOfObjects(Shape.Ball));
+        Assert.NotSame(ball, factory.RiseReusableObject(Shape.Cube));
+        Assert.Same(ball, factory.RiseReusableObject(Shape.Ball));
+        factory.DeactivateAll();
+        Assert.Equal(0, factory.GetLiveNumberOfObjects(Shape.Ball) + factory.GetLiveNumberOfObjects(Shape.Cube));
+        Assert.Equal(2, factory.GetNotUsedObjects().Count);
+        Assert.Empty(factory.GetNotUsedObjects());
+    }
+
+    [Fact]
+    public void F4_StringInSystemLanguage()
+    {
+        Resources.Folder = Path.Combine(AppContext.BaseDirectory, "ExampleResources");
+        Application.systemLanguage = SystemLanguage.Portuguese;
+        Assert.Equal("Olá", Strings<Text>.Get(Text.Hello));
+        Resources.Folder = Path.Combine(AppContext.BaseDirectory, "Resources");
+    }
+
+    [Fact]
+    public void F4_OtherLanguageFallsBackToEnglish_MissingKeyThrows()
+    {
+        Resources.Folder = Path.Combine(AppContext.BaseDirectory, "ExampleResources");
+        Application.systemLanguage = SystemLanguage.French;
+        Assert.Equal("Goodbye", Strings<OtherText>.Get(OtherText.Goodbye));
+        Assert.Equal(SystemLanguage.English, Strings<OtherText>.MyLanguage);
+        Assert.Throws<Exception>(() => Strings<OtherText>.Get(OtherText.Missing));
+        Resources.Folder = Path.Combine(AppContext.BaseDirectory, "Resources");
+    }
+
+    [Fact]
+    public void F5_HelpersAndDebug()
+    {
+        Engine.Reset();
+        var root = new GameObject("root");
+        var child = new GameObject("child");
+        child.transform.parent = root.transform;
+        FrozenHelper.EnableGO(root, false, true);
+        Assert.False(child.activeSelf);
+        FrozenHelper.EnableGO(root, true, false);
+        Assert.True(root.activeSelf);
+        Assert.False(child.activeSelf);
+        Assert.Equal(Shape.Cube, FrozenHelper.ConvertStringToEnum<Shape>("Cube"));
+        Assert.Equal(96, FrozenHelper.ConvertDPToPixels(48, 320));
+        Assert.Contains("3 toys", Output(() => FrozenDebug.log("{0} toys", 3)));
+    }
+
+    [Theory]
+    [InlineData(119, 72)]
+    [InlineData(120, 36)]
+    [InlineData(239, 48)]
+    [InlineData(240, 72)]
+    [InlineData(320, 96)]
+    public void F5_DpToPixelsByDensityBand(float density, int pixels)
+    {
+        Assert.Equal(pixels, FrozenHelper.ConvertDPToPixels(48, density));
+    }
+}
