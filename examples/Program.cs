@@ -130,7 +130,7 @@ namespace Example
     }
 
     /// <summary>
-    /// The keys of the example's Resources/Strings.json.
+    /// The keys of the example's Resources/Strings/Example.json.
     /// </summary>
     public enum Text { Hello, Goodbye }
 
@@ -170,7 +170,7 @@ namespace Example
             Console.WriteLine("F3 after DeactivateAll: balls {0}, cubes {1}; {2} in the pool",
                 factory.GetLiveNumberOfObjects(Shape.Ball), factory.GetLiveNumberOfObjects(Shape.Cube), factory.GetNotUsedObjects().Count);
 
-            // F4: strings from Resources/Strings.json in the system language
+            // F4: strings from Resources/Strings/Example.json in the system language
             Application.systemLanguage = SystemLanguage.Portuguese;
             var hello = Strings<Text>.Get(Text.Hello);
             Console.WriteLine("F4 {0}: {1} / {2}", Strings<Text>.MyLanguage, hello, Strings<Text>.Get(Text.Goodbye));
