@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Text;
-using FrozenFramework.Localization;
 using UnityEngine;
 
 namespace Host
@@ -45,14 +43,11 @@ namespace Host
         /// <summary>Frames run after each command, so handlers called by name (Invoke) run.</summary>
         private const int FramesPerCommand = 2;
 
-        private static Dictionary<FieldInfo, object> _initialStatics;
-
         /// <summary>Starts afresh at the Intro scene, with the PlayerPrefs and server folders and the system language.</summary>
         public static void Setup(string prefsFolder, string serverFolder, SystemLanguage language)
         {
             Engine.Reset();
             Gesture.Reset();
-            FreshStatics();
             Directory.CreateDirectory(prefsFolder);
             Directory.CreateDirectory(serverFolder);
             PlayerPrefs.Folder = prefsFolder;
@@ -63,30 +58,6 @@ namespace Host
             Prefabs.Build();
             Engine.LoadScene("Intro");
             Frames(1);
-        }
-
-        /// <summary>
-        /// The game's static state as a fresh process has it (tests run several games in one process): the first
-        /// call notes each static field's initial value; later calls put it back (a copy of an array, a new instance of
-        /// another object).
-        /// </summary>
-        private static void FreshStatics()
-        {
-            var types = typeof(GameLogic).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters)
-                .Concat(new[] { typeof(Strings2<StringsKeys>), typeof(MissionManager<MissionType, MissionEventType, RewardType>) });
-            var fields = types.SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                .Where(f => !f.IsLiteral && !f.IsInitOnly);
-            if (_initialStatics == null)
-            {
-                _initialStatics = fields.ToDictionary(f => f, f => f.GetValue(null) is Array array ? array.Clone() : f.GetValue(null));
-                return;
-            }
-            foreach (var pair in _initialStatics)
-            {
-                var value = pair.Value;
-                bool same = value == null || value is ValueType || value is string;
-                pair.Key.SetValue(null, same ? value : value is Array array ? array.Clone() : Activator.CreateInstance(value.GetType(), true));
-            }
         }
 
         /// <summary>

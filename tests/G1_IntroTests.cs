@@ -12,7 +12,7 @@ public class G1_IntroTests : IDisposable
 
     public G1_IntroTests()
     {
-        HostProgram.Setup(_prefs, _prefs, SystemLanguage.English);
+        TestGame.Start(_prefs);
     }
 
     public void Dispose()
@@ -30,7 +30,7 @@ public class G1_IntroTests : IDisposable
     {
         Run("wait 0.2", "press Menu/bn_PetShop", "press pm_Left/p_PetShop/sl_Scroll/li_Pug/btn_Panel", "wait 1",
             "type PopupPetName/ps_Panel/tf_PetName Rex", "press PopupPetName/ps_Panel/btn_Ok", "pause");
-        HostProgram.Setup(_prefs, _prefs, SystemLanguage.English);
+        TestGame.Start(_prefs);
     }
 
     [Fact]

@@ -1,0 +1,43 @@
+// Test helper: starts the host afresh in this process, with the game's static state as a fresh process has it
+// (tests run several games in one process).
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using FrozenFramework.Localization;
+using Host;
+using UnityEngine;
+
+public static class TestGame
+{
+    private static Dictionary<FieldInfo, object> _initialStatics;
+
+    public static void Start(string prefsFolder, string serverFolder = null, SystemLanguage language = SystemLanguage.English)
+    {
+        FreshStatics();
+        HostProgram.Setup(prefsFolder, serverFolder ?? prefsFolder, language);
+    }
+
+    /// <summary>
+    /// The first call notes each static field's initial value; later calls put it back (a copy of an array, a new
+    /// instance of another object).
+    /// </summary>
+    private static void FreshStatics()
+    {
+        var types = typeof(GameLogic).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters)
+            .Concat(new[] { typeof(Strings2<StringsKeys>), typeof(MissionManager<MissionType, MissionEventType, RewardType>) });
+        var fields = types.SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+            .Where(f => !f.IsLiteral && !f.IsInitOnly);
+        if (_initialStatics == null)
+        {
+            _initialStatics = fields.ToDictionary(f => f, f => f.GetValue(null) is Array array ? array.Clone() : f.GetValue(null));
+            return;
+        }
+        foreach (var pair in _initialStatics)
+        {
+            var value = pair.Value;
+            bool same = value == null || value is ValueType || value is string;
+            pair.Key.SetValue(null, same ? value : value is Array array ? array.Clone() : Activator.CreateInstance(value.GetType(), true));
+        }
+    }
+}
