@@ -210,6 +210,11 @@ namespace Host
             {
                 text.Append(" text=\"").Append(field.Text).Append('"');
             }
+            var sound = go.GetComponent<AudioSource>();
+            if (sound != null && sound.isPlaying)
+            {
+                text.Append(" playing");
+            }
             var control = go.GetComponent<AutoSpriteControlBase>();
             if (control != null && !control.controlIsEnabled)
             {

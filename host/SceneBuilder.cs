@@ -203,6 +203,10 @@ namespace Host
             {
                 return value;
             }
+            if (type == typeof(AudioClip))
+            {
+                return new AudioClip(value, ClipLength);
+            }
             return System.Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
         }
 

@@ -58,8 +58,8 @@ namespace Host
                     + string.Concat(new[] { "Ball", "Hedgehog", "Duck", "Frog", "Bear", "Rock0", "Rock1", "Rock2", "Grass0", "Grass1", "Grass2", "Grass3", "Grass4", "Tree0", "Tree1", "Tree2", "Hydrant" }
                         .Select(p => " _" + char.ToLower(p[0]) + p.Substring(1) + "Prefab=$" + p)),
             };
-            lines.AddRange(Loops.Select(s => "Sounds/" + s + "_FX AudioSource MultipleLoopFX"));
-            lines.AddRange(Singles.Select(s => "Sounds/" + s + "_FX AudioSource SingleFX"));
+            lines.AddRange(Loops.Select(s => "Sounds/" + s + "_FX AudioSource clip=" + s + " loop=true MultipleLoopFX"));
+            lines.AddRange(Singles.Select(s => "Sounds/" + s + "_FX AudioSource clip=" + s + " SingleFX"));
             foreach (var side in new[] { "Left", "Center", "Right" })
             {
                 lines.Add("Popup/" + side + "Button UIButton >Popup/Script." + side + "Click");

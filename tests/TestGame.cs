@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using FrozenFramework.Localization;
 using Host;
 using UnityEngine;
@@ -18,11 +19,18 @@ public static class TestGame
         HostProgram.Setup(prefsFolder, serverFolder ?? prefsFolder, language);
     }
 
+    /// <summary>Notes each static field's initial value before any test runs.</summary>
+    [ModuleInitializer]
+    internal static void NoteStatics()
+    {
+        FreshStatics();
+    }
+
     /// <summary>
     /// The first call notes each static field's initial value; later calls put it back (a copy of an array, a new
-    /// instance of another object).
+    /// instance of another object; delegates and values as they were).
     /// </summary>
-    private static void FreshStatics()
+    public static void FreshStatics()
     {
         var types = typeof(GameLogic).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters)
             .Concat(new[] { typeof(Strings2<StringsKeys>), typeof(MissionManager<MissionType, MissionEventType, RewardType>) });
@@ -36,7 +44,7 @@ public static class TestGame
         foreach (var pair in _initialStatics)
         {
             var value = pair.Value;
-            bool same = value == null || value is ValueType || value is string;
+            bool same = value == null || value is ValueType || value is string || value is Delegate;
             pair.Key.SetValue(null, same ? value : value is Array array ? array.Clone() : Activator.CreateInstance(value.GetType(), true));
         }
     }

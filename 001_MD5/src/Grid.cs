@@ -70,8 +70,8 @@ public class Grid : MonoBehaviour, IOriginator {
 			Destroy(column.gameObject);
 		}
 		
-		_leftIndex = 0;
-		_rightIndex = 0;
+		_leftIndex = -3;
+		_rightIndex = 3;
 		
 		for (int i = 0; i < this.gameObject.transform.childCount; i++) {
 			Destroy(this.gameObject.transform.GetChild(i).gameObject);

@@ -527,6 +527,7 @@ public class Pet : MonoBehaviour, IOriginator
             DoneFeedback = Feedback.Positive;
             if (DoneCorrectAction)
             {
+                Train[CommandTrainType].Value++;
                 switch (CommandTrainType)
                 {
                     case TrainType.GiveFive:
@@ -542,7 +543,6 @@ public class Pet : MonoBehaviour, IOriginator
                         GameLogic.MissionManager.Update(MissionEventType.Trained_Sit);
                         break;
                 }
-                Train[CommandTrainType].Value++;
                 GameLogic.SoundManager.CorrectFeedback_FX.PlayFX();
             }
             else

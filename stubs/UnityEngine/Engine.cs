@@ -58,7 +58,7 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// One frame: time advances; pending Starts, due Invokes, Update, coroutines, clips (with their events),
+        /// One frame: time advances; pending Starts, Update, due Invokes, coroutines, clips (with their events),
         /// particles and sounds run; then Destroy requests and a pending Application.LoadLevel take effect.
         /// </summary>
         public static void Step(float deltaTime)
@@ -71,7 +71,6 @@ namespace UnityEngine
             _nextKeys.Clear();
 
             RunStarts();
-            RunInvokes();
             foreach (MonoBehaviour mb in LiveComponents<MonoBehaviour>())
             {
                 if (mb._started && mb._enableSent && !mb._destroyed)
@@ -79,6 +78,7 @@ namespace UnityEngine
                     Send(mb, "Update");
                 }
             }
+            RunInvokes();
             foreach (Coroutine co in _coroutines.ToArray())
             {
                 if (co.Due)

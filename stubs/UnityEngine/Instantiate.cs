@@ -87,7 +87,12 @@ namespace UnityEngine
                 }
                 foreach (FieldInfo f in fields)
                 {
-                    f.SetValue(to, CopyValue(f.GetValue(from), f.GetValue(to), map));
+                    object value = f.GetValue(from);
+                    // The engine does not serialize a script's private objects of plain classes: the copy keeps its own.
+                    if (f.IsPublic || value == null || value is Object || value.GetType().IsSerializable || t.Assembly == typeof(Object).Assembly)
+                    {
+                        f.SetValue(to, CopyValue(value, f.GetValue(to), map));
+                    }
                 }
             }
         }

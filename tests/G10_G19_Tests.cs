@@ -1,0 +1,300 @@
+// G10-G19 through the host: pet life, cleaning and coins, attributes, offline time, gifts, training, petting,
+// levels, missions and the tutorial pointer, played with the host's scenes and input.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Runtime.Serialization.Formatters.Binary;
+using FrozenFramework.Patterns;
+using Host;
+using UnityEngine;
+using Xunit;
+
+public class G10_G19_Tests : IDisposable
+{
+    private readonly string _prefs = Path.Combine(Path.GetTempPath(), "md5-g10-" + Guid.NewGuid().ToString("N"));
+
+    public G10_G19_Tests()
+    {
+        TestGame.Start(_prefs);
+    }
+
+    public void Dispose()
+    {
+        Directory.Delete(_prefs, true);
+    }
+
+    private static void Run(params string[] lines)
+    {
+        Array.ForEach(lines, line => HostProgram.Execute(line));
+    }
+
+    private static Pet Rex
+    {
+        get { return GameLogic.Instance.Pets[0]; }
+    }
+
+    /// <summary>Adopts the free pug as Rex.</summary>
+    private static void Adopt()
+    {
+        Run("wait 0.2", "press Menu/bn_PetShop", "press pm_Left/p_PetShop/sl_Scroll/li_Pug/btn_Panel", "wait 1",
+            "type PopupPetName/ps_Panel/tf_PetName Rex", "press PopupPetName/ps_Panel/btn_Ok", "wait 0.5");
+    }
+
+    /// <summary>
+    /// The app loses focus (the game saves); the save is rewritten with these paws and Rex's XP, through the game's
+    /// mementos; the program starts again and continues it.
+    /// </summary>
+    private void Reload(int paws, int xp = 0)
+    {
+        Resave(paws, xp, 0, 1);
+        Continue();
+    }
+
+    /// <summary>
+    /// The app loses focus (the game saves); the save is rewritten through the game's mementos with these paws,
+    /// Rex's XP, a save time minutes ago and Rex copied into more pets.
+    /// </summary>
+    private static void Resave(int paws, int xp, double minutesAgo, int pets)
+    {
+        Run("pause");
+        var formatter = new BinaryFormatter();
+        var s = (GameMemento)formatter.Deserialize(new MemoryStream(Convert.FromBase64String(PlayerPrefs.GetString("SavedGame"))));
+        var p = (PetMemento)s.PetsMementos[0];
+        var copies = Enumerable.Range(0, pets).Select(i => (IMemento)new PetMemento(p.Name + (i == 0 ? "" : i.ToString()), (PetType)i, p.AttributeManagerMemento,
+            new LevelMemento(Math.Max(xp, ((LevelMemento)p.LevelMemento).XP)), p.TrainMemento, p.CellId)).ToList();
+        var stream = new MemoryStream();
+        formatter.Serialize(stream, new GameMemento(s.PlayerMemento, paws, s.TotalPaws, s.GridMemento, (List<IMemento>)s.EOMementos, copies,
+            new TimeManagerMemento(((TimeManagerMemento)s.TimeManagerMemento).SaveTime.AddMinutes(-minutesAgo)), s.MissionManagerMemento, s.FingerMemento));
+        PlayerPrefs.SetString("SavedGame", Convert.ToBase64String(stream.ToArray()));
+        PlayerPrefs.Save();
+    }
+
+    /// <summary>The program starts again and continues the save.</summary>
+    private void Continue()
+    {
+        TestGame.Start(_prefs);
+        Run("press btn_Continue", "wait 1");
+    }
+
+    /// <summary>Buys the item from the construct panel and taps to place it where the game puts it.</summary>
+    private static void Build(string item)
+    {
+        Run("press Menu/bn_Edit", "press pm_Left/p_Construct/sl_Scroll/li_" + item + "/btn", "wait 0.6");
+        var p = HostProgram.Find("Grid/" + item + "(Clone)").transform.position;
+        Run(FormattableString.Invariant($"tap {p.x + 400} {p.y + 240}"), "wait 0.2");
+    }
+
+    private static T Placed<T>() where T : class
+    {
+        return Grid.Instance.Columns.SelectMany(c => c.Cells).Select(c => c.EnvironmentObject).OfType<T>().FirstOrDefault();
+    }
+
+    private static int Count(string tag)
+    {
+        return GameObject.FindGameObjectsWithTag(tag).Length;
+    }
+
+    /// <summary>Waits up to the seconds given, one at a time, until the condition holds.</summary>
+    private static bool WaitFor(int seconds, Func<bool> condition)
+    {
+        for (int i = 0; i < seconds && !condition(); i++)
+        {
+            Run("wait 1");
+        }
+        return condition();
+    }
+
+    private static string Output(Action act)
+    {
+        var was = Console.Out;
+        var text = new StringWriter();
+        Console.SetOut(text);
+        try
+        {
+            act();
+        }
+        finally
+        {
+            Console.SetOut(was);
+        }
+        return text.ToString();
+    }
+
+    [Fact]
+    public void G10_TimePassing_PetFindsAndUsesItsThings_Pees()
+    {
+        Adopt();
+        Reload(2000, 300);
+        Array.ForEach(new[] { "BedBasic", "FoodBasic", "WaterBasic", "Bear" }, Build);
+        float thirst = Rex.AttributeManager[AttributeType.Thirst].Value;
+        int xp = Rex.Level.XP;
+        bool desire = false;
+        for (int i = 0; i < 90; i++)
+        {
+            Run("wait 1");
+            desire |= GameObject.Find("DesireEffect(Clone)") != null;
+        }
+        Assert.True(Rex.AttributeManager[AttributeType.Fun].Value < 1f);
+        Assert.True(Placed<FoodBowl_BasicEO>().Quantity < 100f && Placed<WaterBowl_BasicEO>().Quantity < 100f);
+        Assert.True(Rex.AttributeManager[AttributeType.Thirst].Value > thirst - 0.5f && Rex.Level.XP > xp);
+        Assert.True(desire);
+        Assert.True(Count("Pee") > 0);
+    }
+
+    [Fact]
+    public void G11_TapPee_CoinsBurst_TappedCoinsReachTheCounter_OthersVanish()
+    {
+        Adopt();
+        Assert.True(WaitFor(30, () => Count("Pee") > 0));
+        Run("wait 12");
+        var pee = GameObject.FindGameObjectWithTag("Pee").transform.position;
+        Run(FormattableString.Invariant($"tap {pee.x + 400} {pee.y + 240}"), "wait 1");
+        var coins = GameObject.FindGameObjectsWithTag("Paw").Select(c => c.GetComponent<Paw>()).ToList();
+        Assert.Equal(0, Count("Pee"));
+        Assert.InRange(coins.Sum(c => c.Quantity), 9, 40);
+        Assert.True(GameLogic.MissionManager[MissionType.Collect_Pee_0].IsDone);
+        var first = coins[0].transform.position;
+        Run(FormattableString.Invariant($"tap {first.x + 400} {first.y + 240}"), "wait 3");
+        Assert.Equal(coins[0].Quantity, GameLogic.Instance.Paws);
+        Assert.Equal(coins[0].Quantity.ToString(), HostProgram.Find("Paws/ps_Support/lbl").GetComponent<SpriteText>().Text);
+        Run("wait 14");
+        Assert.Equal(0, Count("Paw"));
+        Assert.Equal(coins[0].Quantity, GameLogic.Instance.Paws);
+    }
+
+    [Fact]
+    public void G12_AttributesPanel_BarsLocksAndInfo_RefusedWithNoPet()
+    {
+        Run("wait 0.2", "press Menu/bn_Attribute");
+        Assert.Equal("p_NotPanel", GameLogic.PanelsScript.CurrentPanelName);
+        Adopt();
+        Run("press Menu/bn_Attribute");
+        string panel = HostProgram.Show("pm_Left/p_Attribute");
+        Assert.Contains("lbl (0,0) \"Rex\"", panel);
+        Assert.Matches(@"li_Thirst \(0,0\)\s+ps_Panel \(0,0\)\s+pb_Bar \(0,0\) value=0\.[45]\d*\s+ps_Icon \(0,0\)\n", panel);
+        Assert.Matches(@"li_Fun \(0,0\)\s+ps_Panel \(0,0\)\s+pb_Bar \(0,0\) value=1\s+ps_Icon \(0,0\) anim=locked", panel);
+        Run("press pm_Left/p_Attribute/sl_Scroll/li_Fun/ps_Panel", "wait 1");
+        Assert.False(HostProgram.Find("Popup").activeSelf);
+        Run("press pm_Left/p_Attribute/sl_Scroll/li_Thirst/ps_Panel", "wait 1");
+        Assert.Equal("Thirst", HostProgram.Find("Popup/TitleLabel").GetComponent<SpriteText>().Text);
+    }
+
+    [Fact]
+    public void G13_SaveSchedulesRunsOutAlerts_LoadHoursLaterDrainsAndDrops()
+    {
+        Adopt();
+        Reload(200);
+        Build("FoodBasic");
+        Build("WaterBasic");
+        int pees = Count("Pee") + Count("Poo");
+        Resave(0, 0, 370, 4);
+        Assert.Equal(new[] { "Hunger", "Thirst" }, GameManager.FrozenNotification.Scheduled.OrderBy(n => n));
+        Continue();
+        Assert.Equal(4, GameLogic.Instance.Pets.Count);
+        float units = 370f * 4 / 60 / 24;
+        Assert.Equal(100f - units / 2 * Constants.EOConfig[ConfigType.FoodBowl_Basic].ConsumeSpeed, Placed<FoodBowl_BasicEO>().Quantity, 1);
+        Assert.Equal(101f - units / 7 * Constants.EOConfig[ConfigType.WaterBowl_Basic].ConsumeSpeed, Placed<WaterBowl_BasicEO>().Quantity, 1);
+        Assert.All(GameLogic.Instance.Pets, p => Assert.InRange(p.AttributeManager[AttributeType.VitalForce].Value, 0.05f, 0.2f));
+        Assert.Equal(pees, Count("Pee") + Count("Poo"));
+
+        Resave(0, 0, 15.5 * 24 * 60, 4);
+        Continue();
+        Assert.Equal(0f, Placed<FoodBowl_BasicEO>().Quantity, 2);
+        Assert.Equal(pees + 2, Count("Pee") + Count("Poo"));
+        Assert.Empty(GameLogic.Instance.Pets);
+    }
+
+    [Fact]
+    public void G14_Gifts_QueuedAndChargedWhenDone_RefusedWithoutPaws_ElixirGoesToBilling()
+    {
+        Adopt();
+        Reload(1000, 20000);
+        Run("press Menu/bn_Gift", "press pm_Left/p_Gift/sl_Scroll/li_Pill/btn");
+        Assert.NotEqual(PopupPawsScript.PopupState.Hide, GameLogic.PopupPaws.State);
+        Run("press PopupPaws/btn_Close", "wait 1", "press pm_Left/p_Gift/sl_Scroll/li_Vitamin/btn");
+        Assert.Equal(1000, GameLogic.Instance.Paws);
+        Assert.True(WaitFor(30, () => GameLogic.Instance.Paws == 250));
+        Run("wait 2");
+        Assert.Equal(0.8f, Rex.AttributeManager[AttributeType.Health].Value, 1);
+        Assert.Contains("[Billing] purchase com.quaralorstudios.petplayground.elixir: not paid", Output(() => Run("press pm_Left/p_Gift/sl_Scroll/li_Elixir/btn")));
+        Assert.Equal(0, GameLogic.Instance.Player.Elixir);
+    }
+
+    [Fact]
+    public void G15_Training_SnackPaysAndTrains_RefusedWithoutPaws_ScoldIsFree()
+    {
+        Adopt();
+        Reload(100, 20000);
+        Run("press Menu/bn_Training");
+        float? trained = null;
+        for (int i = 0; i < 2; i++)
+        {
+            Run("press pm_Left/p_Training/sl_Scroll/li_Sit/btn");
+            Assert.True(WaitFor(40, () => GameLogic.PanelsScript.CurrentPanelName == "p_Feedback"));
+            Run("press pm_Left/p_Feedback/sl_Scroll/li_Correct/btn");
+            trained = trained ?? (Rex.DoneCorrectAction ? 1f : 0f);
+            Assert.Equal(trained.Value, Rex.Train[TrainType.Sit].Value, 1);
+        }
+        Assert.Equal(40, GameLogic.Instance.Paws);
+        Assert.NotEqual(PopupPawsScript.PopupState.Hide, GameLogic.PopupPaws.State);
+        Run("press PopupPaws/btn_Close", "wait 1", "press pm_Left/p_Feedback/sl_Scroll/li_Wrong/btn");
+        Assert.Equal(("p_Training", 40), (GameLogic.PanelsScript.CurrentPanelName, GameLogic.Instance.Paws));
+    }
+
+    [Fact]
+    public void G16_PettingTheDog_ChargedAsTheDefaultGift()
+    {
+        Adopt();
+        Reload(300);
+        Run("press Menu/bn_Training", "press pm_Left/p_Training/sl_Scroll/li_Pet/btn");
+        Assert.True(WaitFor(30, () => GameLogic.Instance.Paws == 50));
+    }
+
+    [Fact]
+    public void G17_MissionXpLevelsUp_EffectAlertsAndGrowth()
+    {
+        Adopt();
+        Reload(80, 15);
+        float size = Rex.transform.localScale.x;
+        Build("WaterBasic");
+        Run("press Menu/bn_Mission", "press pm_Left/p_Mission/sl_Scroll/mover/MissionItem/btn_Panel", "wait 2");
+        Assert.Contains("\"Buy Basic water bowl\"", HostProgram.Show("pm_Left/p_Mission/sl_Scroll/mover/MissionItem"));
+        Run("press pm_Left/p_Mission/sl_Scroll/mover/MissionItem/btn_Panel");
+        Assert.True(WaitFor(5, () => Rex.Level.CurrentLevel == 2));
+        Assert.Contains("Head (0,0) anim=Pug", HostProgram.Show("LevelUpEffect"));
+        Run("wait 3");
+        Assert.True(Rex.transform.localScale.x > size);
+        Assert.DoesNotContain("hidden", HostProgram.Show("Menu/bn_Attribute/ps_Alert"));
+        Run("press Menu/bn_Attribute", "wait 1");
+        Assert.Equal("Sleepiness", HostProgram.Find("Popup/ContentLabel").GetComponent<SpriteText>().Text.Trim());
+    }
+
+    [Fact]
+    public void G18_FirstPetMission_AlertsReportsAndPaysWhenTapped()
+    {
+        string log = Output(Adopt);
+        Assert.Contains("[PlayGameServices] unlock achievement ACHIEVEMENT_ID_BUY_FIRST_PET", log);
+        Assert.True(GameLogic.PanelsScript.HasMissionAlert);
+        Run("press Menu/bn_Mission");
+        Assert.Contains("\"Buy your first pet\"", HostProgram.Show("pm_Left/p_Mission"));
+        Run("press pm_Left/p_Mission/sl_Scroll/mover/MissionItem/btn_Panel", "wait 4");
+        Assert.Equal(100, GameLogic.Instance.Paws);
+        Assert.DoesNotContain("\"Buy your first pet\"", HostProgram.Show("pm_Left/p_Mission"));
+    }
+
+    [Fact]
+    public void G19_FingerPointsAtTheNextStep_ItsStateSurvivesASave()
+    {
+        Run("wait 0.5");
+        Assert.Equal(new Vector3(-325, -5, 0), HostProgram.Find("Finger").transform.position);
+        Adopt();
+        Run("press Menu/bn_Mission", "press pm_Left/p_Mission/sl_Scroll/mover/MissionItem/btn_Panel", "wait 4", "press Menu/bn_Mission");
+        Assert.Equal(new Vector3(-325, 160, 0), HostProgram.Find("Finger").transform.position);
+        Build("FoodBasic");
+        Reload(20);
+        var obstacle = ((MonoBehaviour)Grid.Instance.Columns[2].Cells[0].EnvironmentObject).transform.position;
+        Assert.Equal(obstacle + new Vector3(0, 50, -20), HostProgram.Find("Finger").transform.position);
+        Assert.True(HostProgram.Find("Finger/Sprite").activeSelf);
+    }
+}
