@@ -53,15 +53,15 @@ public class G10_G19_Tests : IDisposable
 
     /// <summary>
     /// The app loses focus (the game saves); the save is rewritten through the game's mementos with these paws,
-    /// Rex's XP, a save time minutes ago and Rex copied into more pets.
+    /// Rex's XP, a save time minutes ago, Rex copied into more pets and, when given, other attribute values.
     /// </summary>
-    private static void Resave(int paws, int xp, double minutesAgo, int pets)
+    private static void Resave(int paws, int xp, double minutesAgo, int pets, IMemento attributes = null)
     {
         Run("pause");
         var formatter = new BinaryFormatter();
         var s = (GameMemento)formatter.Deserialize(new MemoryStream(Convert.FromBase64String(PlayerPrefs.GetString("SavedGame"))));
         var p = (PetMemento)s.PetsMementos[0];
-        var copies = Enumerable.Range(0, pets).Select(i => (IMemento)new PetMemento(p.Name + (i == 0 ? "" : i.ToString()), (PetType)i, p.AttributeManagerMemento,
+        var copies = Enumerable.Range(0, pets).Select(i => (IMemento)new PetMemento(p.Name + (i == 0 ? "" : i.ToString()), (PetType)i, attributes ?? p.AttributeManagerMemento,
             new LevelMemento(Math.Max(xp, ((LevelMemento)p.LevelMemento).XP)), p.TrainMemento, p.CellId)).ToList();
         var stream = new MemoryStream();
         formatter.Serialize(stream, new GameMemento(s.PlayerMemento, paws, s.TotalPaws, s.GridMemento, (List<IMemento>)s.EOMementos, copies,
@@ -140,6 +140,19 @@ public class G10_G19_Tests : IDisposable
         Assert.True(Rex.AttributeManager[AttributeType.Thirst].Value > thirst - 0.5f && Rex.Level.XP > xp);
         Assert.True(desire);
         Assert.True(Count("Pee") > 0);
+    }
+
+    [Fact]
+    public void G10_DirtyPet_FliesBuzzAboveIt()
+    {
+        Adopt();
+        Reload(0, 300);
+        var attributes = new AttributeManager();
+        attributes[AttributeType.Cleaning].Value = 0.1f;
+        Resave(0, 300, 0, 1, attributes.CreateMemento());
+        Continue();
+        Assert.True(WaitFor(300, () => HostProgram.Show("Sounds/Fly_FX").Contains("playing")));
+        Assert.InRange(Vector3.Distance(Rex.transform.position + new Vector3(0, 50, 0), HostProgram.Find("FlyEffect").transform.position), 0f, 10f);
     }
 
     [Fact]

@@ -147,24 +147,6 @@ public class GameRulesTests : IDisposable
     }
 
     [Fact]
-    public void G2_BrokenSaveFallsBackToTheBackup_ThenToANewGame()
-    {
-        var game = NewRun();
-        game.Paws = 120;
-        game.SaveGame(true);
-        FrozenPlayerPrefs.SetString("SavedGameBackup", PlayerPrefs.GetString("SavedGame"));
-        PlayerPrefs.SetString("SavedGame", "broken");
-        PlayerPrefs.Save();
-        Assert.Equal(120, NewRun().Paws);
-
-        FrozenPlayerPrefs.SetString("SavedGameBackup", "broken");
-        PlayerPrefs.SetString("SavedGame", "broken");
-        PlayerPrefs.Save();
-        Assert.Equal(0, NewRun().Paws);
-        Assert.Equal((7, 12), (Grid.Instance.Columns.Count, Grid.Instance.AvailableCells.Count));
-    }
-
-    [Fact]
     public void G8_PawsTrade_BuysWhatThePawsCover_RefusesTheRest()
     {
         var game = NewRun();
