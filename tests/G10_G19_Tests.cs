@@ -230,7 +230,7 @@ public class G10_G19_Tests : IDisposable
         Assert.True(WaitFor(30, () => GameLogic.Instance.Paws == 250));
         Run("wait 2");
         Assert.Equal(0.8f, Rex.AttributeManager[AttributeType.Health].Value, 1);
-        Assert.Contains("[Billing] purchase com.quaralorstudios.petplayground.elixir: not paid", Output(() => Run("press pm_Left/p_Gift/sl_Scroll/li_Elixir/btn")));
+        Assert.Contains("[Billing] purchase " + Constants.IAP_Elixir + ": not paid", Output(() => Run("press pm_Left/p_Gift/sl_Scroll/li_Elixir/btn")));
         Assert.Equal(0, GameLogic.Instance.Player.Elixir);
     }
 
