@@ -1,79 +1,14 @@
-using UnityEngine;
-
-public class GiveMeFiveAction : IAction
+/*
+ * The give-five trick: it waits for the player's feedback as the sit trick does, playing its own animation.
+ */
+public class GiveMeFiveAction : SitAction
 {
-    #region Fields
-
-    private float _timeOut = 10.0f;
-    #endregion
-
-    #region Constructors (1)
-
-    public GiveMeFiveAction(Pet pet)
+    public GiveMeFiveAction(Pet pet) : base(pet)
     {
-        Pet = pet;
     }
 
-    #endregion
-
-    #region Delegates and Events (0)
-
-    #endregion
-
-    #region Methods (0)
-
-    #endregion
-
-    #region Properties (1)
-
-    private Pet Pet { get; set; }
-
-    #endregion Properties
-
-    #region IAction Members (4)
-
-    public bool Update(bool forceQuit)
+    protected override AnimationType Animation
     {
-        if (Pet.DoneFeedback != Feedback.None)
-        {
-
-            if (Pet.DoneFeedback == Feedback.Positive && Pet.DoneCorrectAction)
-                Pet.AttributeManager[AttributeType.Obedience].Value += 0.02f;
-            else if (Pet.DoneFeedback == Feedback.Positive && !Pet.DoneCorrectAction)
-                Pet.AttributeManager[AttributeType.Obedience].Value -= 0.02f;
-            else if (Pet.DoneFeedback == Feedback.Negative && Pet.DoneCorrectAction)
-                Pet.AttributeManager[AttributeType.Obedience].Value -= 0.04f;
-            else if (Pet.DoneFeedback == Feedback.Negative && !Pet.DoneCorrectAction)
-                Pet.AttributeManager[AttributeType.Obedience].Value += 0.01f;
-
-            return false;
-        }
-
-        _timeOut -= Time.deltaTime;
-        if (_timeOut < 8.0f && GameLogic.Instance.LeftPanel.CurrentPanel.name != "p_Feedback")
-            return false;
-        if (_timeOut <= 0.0)
-        {
-            GameLogic.Instance.CancelFeedback();
-            return false;
-        }
-        return true;
+        get { return AnimationType.GiveFive; }
     }
-
-    public UpdateType UpdateType
-    {
-        get { return UpdateType.EveryUpdate; }
-    }
-
-    public void Start()
-    {
-        Pet.PlayAnim(AnimationType.GiveFive);
-    }
-
-    public bool IsEOAction
-    {
-        get { return false; }
-    }
-
-    #endregion
 }

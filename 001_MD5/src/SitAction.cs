@@ -28,6 +28,12 @@ public class SitAction : IAction
 
     private Pet Pet { get; set; }
 
+    /// <summary>The trick's animation; the other tricks that wait for feedback the same way play their own.</summary>
+    protected virtual AnimationType Animation
+    {
+        get { return AnimationType.Sit; }
+    }
+
     #endregion Properties
 
     #region IAction Members (4)
@@ -67,7 +73,7 @@ public class SitAction : IAction
 
     public void Start()
     {
-        Pet.PlayAnim(AnimationType.Sit);
+        Pet.PlayAnim(Animation);
     }
 
     public bool IsEOAction
