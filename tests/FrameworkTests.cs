@@ -20,22 +20,6 @@ public class FrameworkTests
         return new GameObject("lamp").AddComponent<Lamp>();
     }
 
-    private static string Output(Action action)
-    {
-        var old = Console.Out;
-        var writer = new StringWriter();
-        Console.SetOut(writer);
-        try
-        {
-            action();
-        }
-        finally
-        {
-            Console.SetOut(old);
-        }
-        return writer.ToString();
-    }
-
     [Fact]
     public void F1_MessageRoutedToStateStartsDelayedChangeThroughTimer()
     {
@@ -67,7 +51,7 @@ public class FrameworkTests
         var lamp = NewLamp();
         lamp.Machine.ChangeState(new LampOn());
         var wallSwitch = new GameObject("wall switch").AddComponent<GameEntity>();
-        Assert.Contains("from wall switch", Output(() => MessageDispatcher.Instance.DispatchMsg(wallSwitch, lamp, "switch")));
+        Assert.Contains("from wall switch", TestGame.Output(() => MessageDispatcher.Instance.DispatchMsg(wallSwitch, lamp, "switch")));
         Assert.IsType<LampOff>(lamp.Machine.CurrentState);
     }
 
@@ -75,8 +59,8 @@ public class FrameworkTests
     public void F2_UnhandledAndUndeliverableMessagesAreReported()
     {
         var lamp = NewLamp();
-        Assert.Equal("Message not Handled", Output(() => MessageDispatcher.Instance.DispatchMsg(null, lamp, "knock")));
-        Assert.Equal("Receiver not found to deliver the message", Output(() => MessageDispatcher.Instance.DispatchMsg(lamp, null, "switch")));
+        Assert.Equal("Message not Handled", TestGame.Output(() => MessageDispatcher.Instance.DispatchMsg(null, lamp, "knock")));
+        Assert.Equal("Receiver not found to deliver the message", TestGame.Output(() => MessageDispatcher.Instance.DispatchMsg(lamp, null, "switch")));
     }
 
     [Fact]
@@ -128,7 +112,7 @@ public class FrameworkTests
         Assert.False(child.activeSelf);
         Assert.Equal(Shape.Cube, FrozenHelper.ConvertStringToEnum<Shape>("Cube"));
         Assert.Equal(96, FrozenHelper.ConvertDPToPixels(48, 320));
-        Assert.Contains("3 toys", Output(() => FrozenDebug.log("{0} toys", 3)));
+        Assert.Contains("3 toys", TestGame.Output(() => FrozenDebug.log("{0} toys", 3)));
     }
 
     [Theory]

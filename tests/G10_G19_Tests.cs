@@ -4,11 +4,11 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Runtime.Serialization.Formatters.Binary;
 using FrozenFramework.Patterns;
 using Host;
 using UnityEngine;
 using Xunit;
+using static TestGame;
 
 public class G10_G19_Tests : IDisposable
 {
@@ -24,11 +24,6 @@ public class G10_G19_Tests : IDisposable
         Directory.Delete(_prefs, true);
     }
 
-    private static void Run(params string[] lines)
-    {
-        Array.ForEach(lines, line => HostProgram.Execute(line));
-    }
-
     private static Pet Rex
     {
         get { return GameLogic.Instance.Pets[0]; }
@@ -37,8 +32,9 @@ public class G10_G19_Tests : IDisposable
     /// <summary>Adopts the free pug as Rex.</summary>
     private static void Adopt()
     {
-        Run("wait 0.2", "press Menu/bn_PetShop", "press pm_Left/p_PetShop/sl_Scroll/li_Pug/btn_Panel", "wait 1",
-            "type PopupPetName/ps_Panel/tf_PetName Rex", "press PopupPetName/ps_Panel/btn_Ok", "wait 0.5");
+        Run("wait 0.2");
+        Run(TestGame.Adopt("Pug", "Rex"));
+        Run("wait 0.5");
     }
 
     /// <summary>
@@ -58,16 +54,14 @@ public class G10_G19_Tests : IDisposable
     private static void Resave(int paws, int xp, double minutesAgo, int pets, IMemento attributes = null)
     {
         Run("pause");
-        var formatter = new BinaryFormatter();
-        var s = (GameMemento)formatter.Deserialize(new MemoryStream(Convert.FromBase64String(PlayerPrefs.GetString("SavedGame"))));
-        var p = (PetMemento)s.PetsMementos[0];
-        var copies = Enumerable.Range(0, pets).Select(i => (IMemento)new PetMemento(p.Name + (i == 0 ? "" : i.ToString()), (PetType)i, attributes ?? p.AttributeManagerMemento,
-            new LevelMemento(Math.Max(xp, ((LevelMemento)p.LevelMemento).XP)), p.TrainMemento, p.CellId)).ToList();
-        var stream = new MemoryStream();
-        formatter.Serialize(stream, new GameMemento(s.PlayerMemento, paws, s.TotalPaws, s.GridMemento, (List<IMemento>)s.EOMementos, copies,
-            new TimeManagerMemento(((TimeManagerMemento)s.TimeManagerMemento).SaveTime.AddMinutes(-minutesAgo)), s.MissionManagerMemento, s.FingerMemento));
-        PlayerPrefs.SetString("SavedGame", Convert.ToBase64String(stream.ToArray()));
-        PlayerPrefs.Save();
+        RewriteSave(s =>
+        {
+            var p = (PetMemento)s.PetsMementos[0];
+            var copies = Enumerable.Range(0, pets).Select(i => (IMemento)new PetMemento(p.Name + (i == 0 ? "" : i.ToString()), (PetType)i, attributes ?? p.AttributeManagerMemento,
+                new LevelMemento(Math.Max(xp, ((LevelMemento)p.LevelMemento).XP)), p.TrainMemento, p.CellId)).ToList();
+            return new GameMemento(s.PlayerMemento, paws, s.TotalPaws, s.GridMemento, (List<IMemento>)s.EOMementos, copies,
+                new TimeManagerMemento(((TimeManagerMemento)s.TimeManagerMemento).SaveTime.AddMinutes(-minutesAgo)), s.MissionManagerMemento, s.FingerMemento);
+        });
     }
 
     /// <summary>The program starts again and continues the save.</summary>
@@ -103,22 +97,6 @@ public class G10_G19_Tests : IDisposable
             Run("wait 1");
         }
         return condition();
-    }
-
-    private static string Output(Action act)
-    {
-        var was = Console.Out;
-        var text = new StringWriter();
-        Console.SetOut(text);
-        try
-        {
-            act();
-        }
-        finally
-        {
-            Console.SetOut(was);
-        }
-        return text.ToString();
     }
 
     [Fact]

@@ -5,6 +5,7 @@ using System.IO;
 using Host;
 using UnityEngine;
 using Xunit;
+using static TestGame;
 
 public class G1_IntroTests : IDisposable
 {
@@ -20,16 +21,12 @@ public class G1_IntroTests : IDisposable
         Directory.Delete(_prefs, true);
     }
 
-    private static void Run(params string[] lines)
-    {
-        Array.ForEach(lines, line => HostProgram.Execute(line));
-    }
-
     /// <summary>Adopts the free pug as Rex; the app losing focus saves; the program starts again.</summary>
     private void SaveAndRestart()
     {
-        Run("wait 0.2", "press Menu/bn_PetShop", "press pm_Left/p_PetShop/sl_Scroll/li_Pug/btn_Panel", "wait 1",
-            "type PopupPetName/ps_Panel/tf_PetName Rex", "press PopupPetName/ps_Panel/btn_Ok", "pause");
+        Run("wait 0.2");
+        Run(TestGame.Adopt("Pug", "Rex"));
+        Run("pause");
         TestGame.Start(_prefs);
     }
 

@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Runtime.Serialization.Formatters.Binary;
 using FrozenFramework.Patterns;
 using Host;
 using UnityEngine;
@@ -56,11 +55,7 @@ public class G20_G28_Tests : IDisposable
         return Run(lines);
     }
 
-    private static readonly string[] AdoptRex =
-    {
-        "wait 0.2", "press Menu/bn_PetShop", "press pm_Left/p_PetShop/sl_Scroll/li_Pug/btn_Panel", "wait 1",
-        "type PopupPetName/ps_Panel/tf_PetName Rex", "press PopupPetName/ps_Panel/btn_Ok", "wait 1"
-    };
+    private static readonly string[] AdoptRex = TestGame.Adopt("Pug", "Rex").Prepend("wait 0.2").Append("wait 1").ToArray();
 
     [Fact]
     public void G20_PawsPopupListsThePackagesAndBillingAnswersUnpaid()
@@ -196,15 +191,13 @@ public class G20_G28_Tests : IDisposable
         var attributes = new AttributeManager();
         attributes[AttributeType.VitalForce].Value = 0f;
         Run("pause");
-        var formatter = new BinaryFormatter();
-        var game = (GameMemento)formatter.Deserialize(new MemoryStream(Convert.FromBase64String(PlayerPrefs.GetString("SavedGame"))));
-        var rex = (PetMemento)game.PetsMementos.Single();
-        var dead = new PetMemento(rex.Name, rex.PetType, attributes.CreateMemento(), rex.LevelMemento, rex.TrainMemento, rex.CellId);
-        var stream = new MemoryStream();
-        formatter.Serialize(stream, new GameMemento(game.PlayerMemento, game.Paws, game.TotalPaws, game.GridMemento, (List<IMemento>)game.EOMementos,
-            new List<IMemento> { dead }, game.TimeManagerMemento, game.MissionManagerMemento, game.FingerMemento));
-        PlayerPrefs.SetString("SavedGame", Convert.ToBase64String(stream.ToArray()));
-        PlayerPrefs.Save();
+        TestGame.RewriteSave(game =>
+        {
+            var rex = (PetMemento)game.PetsMementos.Single();
+            var dead = new PetMemento(rex.Name, rex.PetType, attributes.CreateMemento(), rex.LevelMemento, rex.TrainMemento, rex.CellId);
+            return new GameMemento(game.PlayerMemento, game.Paws, game.TotalPaws, game.GridMemento, (List<IMemento>)game.EOMementos,
+                new List<IMemento> { dead }, game.TimeManagerMemento, game.MissionManagerMemento, game.FingerMemento);
+        });
         Start(_prefs, "press btn_Continue", "wait 1");
         Assert.Empty(GameLogic.Instance.Pets);
         var gravestone = (GravestoneEO)UnityEngine.Object.FindObjectOfType(typeof(GravestoneEO));

@@ -5,11 +5,11 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Runtime.Serialization.Formatters.Binary;
 using FrozenFramework.Patterns;
 using Host;
 using UnityEngine;
 using Xunit;
+using static TestGame;
 
 public class G2_G9_Tests : IDisposable
 {
@@ -34,15 +34,10 @@ public class G2_G9_Tests : IDisposable
         get { return GameLogic.Instance; }
     }
 
-    private static void Run(params string[] lines)
-    {
-        Array.ForEach(lines, line => HostProgram.Execute(line));
-    }
-
     private static void Adopt(string breed, string name)
     {
-        Run("press Menu/bn_PetShop", "press " + Shop + "li_" + breed + "/btn_Panel", "wait 1", "type PopupPetName/ps_Panel/tf_PetName " + name,
-            "press PopupPetName/ps_Panel/btn_Ok", "wait 0.5");
+        Run(TestGame.Adopt(breed, name));
+        Run("wait 0.5");
     }
 
     /// <summary>Waits until the pet has peed its fill (it then holds on for a minute) and cleans the pee: coins burst out.</summary>
@@ -92,15 +87,13 @@ public class G2_G9_Tests : IDisposable
         Adopt("Pug", "Rex");
         PeeAndClean();
         Run("pause");
-        var saved = (GameMemento)new BinaryFormatter().Deserialize(new MemoryStream(Convert.FromBase64String(PlayerPrefs.GetString("SavedGame"))));
-        var rex = (PetMemento)saved.PetsMementos[0];
-        var pets = new List<IMemento> { new PetMemento(rex.Name, rex.PetType, rex.AttributeManagerMemento, new LevelMemento(xp), rex.TrainMemento, rex.CellId) };
-        var game = new GameMemento(saved.PlayerMemento, paws, saved.TotalPaws, saved.GridMemento, saved.EOMementos.Concat(objects).ToList(), pets,
-            saved.TimeManagerMemento, saved.MissionManagerMemento, saved.FingerMemento);
-        var stream = new MemoryStream();
-        new BinaryFormatter().Serialize(stream, game);
-        PlayerPrefs.SetString("SavedGame", Convert.ToBase64String(stream.ToArray()));
-        PlayerPrefs.Save();
+        RewriteSave(saved =>
+        {
+            var rex = (PetMemento)saved.PetsMementos[0];
+            var pets = new List<IMemento> { new PetMemento(rex.Name, rex.PetType, rex.AttributeManagerMemento, new LevelMemento(xp), rex.TrainMemento, rex.CellId) };
+            return new GameMemento(saved.PlayerMemento, paws, saved.TotalPaws, saved.GridMemento, saved.EOMementos.Concat(objects).ToList(), pets,
+                saved.TimeManagerMemento, saved.MissionManagerMemento, saved.FingerMemento);
+        });
         TestGame.Start(_prefs);
         Run("press btn_Continue", "wait 1");
     }

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.Serialization.Formatters.Binary;
 using FrozenFramework.Localization;
 using FrozenFramework.Patterns;
 using SmoothMoves;
@@ -207,13 +206,8 @@ public class GameRulesTests : IDisposable
         game.NewPet(PetType.Pug, "Rex");
         PlaceBowl(game, 40f);
         game.SaveGame(true);
-        var saved = (GameMemento)new BinaryFormatter().Deserialize(new MemoryStream(Convert.FromBase64String(PlayerPrefs.GetString("SavedGame"))));
-        var earlier = new GameMemento(saved.PlayerMemento, saved.Paws, saved.TotalPaws, saved.GridMemento, (List<IMemento>)saved.EOMementos,
-            saved.PetsMementos, new TimeManagerMemento(DateTime.Now.AddMinutes(-180)), saved.MissionManagerMemento, saved.FingerMemento);
-        var stream = new MemoryStream();
-        new BinaryFormatter().Serialize(stream, earlier);
-        PlayerPrefs.SetString("SavedGame", Convert.ToBase64String(stream.ToArray()));
-        PlayerPrefs.Save();
+        TestGame.RewriteSave(saved => new GameMemento(saved.PlayerMemento, saved.Paws, saved.TotalPaws, saved.GridMemento, (List<IMemento>)saved.EOMementos,
+            saved.PetsMementos, new TimeManagerMemento(DateTime.Now.AddMinutes(-180)), saved.MissionManagerMemento, saved.FingerMemento));
 
         game = NewRun();
         Assert.Equal(40f - 180f / 2880f * 5f, Bowl().Quantity, 2);

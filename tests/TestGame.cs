@@ -2,9 +2,11 @@
 // (tests run several games in one process).
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
+using System.Runtime.Serialization.Formatters.Binary;
 using FrozenFramework.Localization;
 using Host;
 using UnityEngine;
@@ -17,6 +19,50 @@ public static class TestGame
     {
         FreshStatics();
         HostProgram.Setup(prefsFolder, serverFolder ?? prefsFolder, language);
+    }
+
+    /// <summary>Runs the input lines as the player types them.</summary>
+    public static void Run(params string[] lines)
+    {
+        Array.ForEach(lines, line => HostProgram.Execute(line));
+    }
+
+    /// <summary>The input that adopts a breed from the pet shop under this name.</summary>
+    public static string[] Adopt(string breed, string name)
+    {
+        return new[]
+        {
+            "press Menu/bn_PetShop", "press pm_Left/p_PetShop/sl_Scroll/li_" + breed + "/btn_Panel", "wait 1",
+            "type PopupPetName/ps_Panel/tf_PetName " + name, "press PopupPetName/ps_Panel/btn_Ok"
+        };
+    }
+
+    /// <summary>What the action printed.</summary>
+    public static string Output(Action action)
+    {
+        var old = Console.Out;
+        var writer = new StringWriter();
+        Console.SetOut(writer);
+        try
+        {
+            action();
+        }
+        finally
+        {
+            Console.SetOut(old);
+        }
+        return writer.ToString();
+    }
+
+    /// <summary>Rewrites the saved game in PlayerPrefs as GameLogic.SaveGame stores it (BinaryFormatter, Base64).</summary>
+    public static void RewriteSave(Func<GameMemento, GameMemento> change)
+    {
+        var formatter = new BinaryFormatter();
+        var saved = (GameMemento)formatter.Deserialize(new MemoryStream(Convert.FromBase64String(PlayerPrefs.GetString("SavedGame"))));
+        var stream = new MemoryStream();
+        formatter.Serialize(stream, change(saved));
+        PlayerPrefs.SetString("SavedGame", Convert.ToBase64String(stream.ToArray()));
+        PlayerPrefs.Save();
     }
 
     /// <summary>Notes each static field's initial value before any test runs.</summary>
