@@ -4,8 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
-using FrozenFramework.Localization;
 using FrozenFramework.Patterns;
 using SmoothMoves;
 using UnityEngine;
@@ -13,8 +11,6 @@ using Xunit;
 
 public class GameRulesTests : IDisposable
 {
-    private const BindingFlags Statics = BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public;
-
     private readonly string _prefs = Directory.CreateTempSubdirectory("md5-rules-").FullName;
     private readonly Dictionary<string, GameObject> _made = new Dictionary<string, GameObject>();
 
