@@ -22,6 +22,8 @@ namespace Host
             while ((line = Console.ReadLine()) != null && HostProgram.Execute(line))
             {
             }
+            // the engine writes the prefs when the application ends
+            PlayerPrefs.Save();
         }
 
         private static string Option(string[] args, string name, string variable)
@@ -42,7 +44,10 @@ namespace Host
         /// <summary>Frames run after each command, so handlers called by name (Invoke) run.</summary>
         private const int FramesPerCommand = 2;
 
-        /// <summary>Starts afresh at the Intro scene, with the PlayerPrefs and server folders and the system language.</summary>
+        /// <summary>
+        /// Starts afresh at the Intro scene, with the PlayerPrefs (and store records) and server folders and the system language;
+        /// counts the start in the prefs' OpenCount.
+        /// </summary>
         public static void Setup(string prefsFolder, string serverFolder, SystemLanguage language)
         {
             Engine.Reset();
@@ -51,6 +56,8 @@ namespace Host
             Directory.CreateDirectory(serverFolder);
             PlayerPrefs.Folder = prefsFolder;
             GameServer.Folder = serverFolder;
+            IAP.Folder = prefsFolder;
+            PlayerPrefs.SetInt(PlayerPrefsKeys.OpenCount.ToString(), PlayerPrefs.GetInt(PlayerPrefsKeys.OpenCount.ToString()) + 1);
             Application.systemLanguage = language;
             Engine.RegisterScene("Intro", Scenes.Intro);
             Engine.RegisterScene("GamePlay", Scenes.GamePlay);

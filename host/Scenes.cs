@@ -40,7 +40,7 @@ namespace Host
                 "btn_Continue/lbl SpriteText",
                 "Sounds Persistent",
                 "Sounds/Music AudioSource",
-                "Sounds/LevelUp_FX AudioSource SuperSingleFX",
+                "Sounds/LevelUp_FX AudioSource clip=LevelUp SuperSingleFX",
                 "Sounds/Fly_FX AudioSource RandomSingleFX _clips=Fly",
                 "Sounds/Talk_FX AudioSource RandomSingleFX _clips=Talk",
                 "Popup/Script PopupScript _credits=Popup/Credits",
@@ -224,7 +224,7 @@ namespace Host
             lines.Add(gift + "sl_Scroll/li_Elixir/btn/ps_Price/lbl SpriteText");
             foreach (var t in new[] { "Sit:Sit", "LayDown:LayDown", "PlayDead:PlayDead", "GiveFive:GiveMeFive" }.Select(s => s.Split(':')))
             {
-                lines.AddRange(Item(training + "sl_Scroll/li_" + t[0], null, "Training" + t[0], "GameLogic." + t[1] + "Event", "Command_" + t[0]));
+                lines.AddRange(Item(training + "sl_Scroll/li_" + t[0], null, "Training" + t[0], "GameLogic." + t[1] + "Event", "Command_" + t[0], false));
                 lines.Add(training + "sl_Scroll/li_" + t[0] + "/btn/pb_Bar UIProgressBar");
             }
             lines.Add(training + "sl_Scroll/li_Obedience UIListItemContainer");
@@ -268,18 +268,21 @@ namespace Host
             new SceneBuilder(null).Build(lines);
         }
 
-        /// <summary>A menu list item: its button (child 0) with the MenuItem, label, lock and price tag.</summary>
-        private static IEnumerable<string> Item(string path, string tag, string menuItemType, string handler, string key)
+        /// <summary>A menu list item: its button (child 0) with the MenuItem, label, lock and, unless free (tricks), price tag.</summary>
+        private static IEnumerable<string> Item(string path, string tag, string menuItemType, string handler, string key, bool priced = true)
         {
             string btn = path + "/btn";
             yield return path + (tag == null ? "" : " #" + tag) + " UIListItemContainer";
-            yield return btn + " UIButton MenuItem _menuItemType=" + menuItemType + " _ps_Lock=" + btn + "/ps_Lock _lbl_Lock=" + btn + "/ps_Lock/lbl _ps_Price=" + btn + "/ps_Price _lbl_Price="
-                + btn + "/ps_Price/lbl _hideIfLocked= >" + handler;
+            yield return btn + " UIButton MenuItem _menuItemType=" + menuItemType + " _ps_Lock=" + btn + "/ps_Lock _lbl_Lock=" + btn + "/ps_Lock/lbl"
+                + (priced ? " _ps_Price=" + btn + "/ps_Price _lbl_Price=" + btn + "/ps_Price/lbl" : "") + " _hideIfLocked= >" + handler;
             yield return btn + "/lbl " + Label + key;
             yield return btn + "/ps_Lock PackedSprite";
             yield return btn + "/ps_Lock/lbl SpriteText";
-            yield return btn + "/ps_Price PackedSprite";
-            yield return btn + "/ps_Price/lbl SpriteText";
+            if (priced)
+            {
+                yield return btn + "/ps_Price PackedSprite";
+                yield return btn + "/ps_Price/lbl SpriteText";
+            }
         }
     }
 }

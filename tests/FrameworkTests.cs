@@ -46,6 +46,17 @@ public class FrameworkTests
     }
 
     [Fact]
+    public void F1_TimerCountsUpToTheTimeGivenAndFires()
+    {
+        int fired = 0;
+        var timer = new Timer(() => fired++);
+        timer.Start(1f, false);
+        Assert.Equal((0.5f, 0), (timer.Update(0.5f), fired));
+        timer.Update(0.5f);
+        Assert.Equal(1, fired);
+    }
+
+    [Fact]
     public void F2_TelegramDispatchedToEntity()
     {
         var lamp = NewLamp();

@@ -218,6 +218,7 @@ public class G10_G19_Tests : IDisposable
         Adopt();
         Reload(100, 20000);
         Run("press Menu/bn_Training");
+        Assert.DoesNotContain("ps_Price", HostProgram.Show("pm_Left/p_Training"));
         float? trained = null;
         for (int i = 0; i < 2; i++)
         {
@@ -234,12 +235,14 @@ public class G10_G19_Tests : IDisposable
     }
 
     [Fact]
-    public void G16_PettingTheDog_ChargedAsTheDefaultGift()
+    public void G16_PettingTheDog_IsFree()
     {
         Adopt();
         Reload(300);
         Run("press Menu/bn_Training", "press pm_Left/p_Training/sl_Scroll/li_Pet/btn");
-        Assert.True(WaitFor(30, () => GameLogic.Instance.Paws == 50));
+        Assert.IsType<PetAction>(Rex.ForcedAction);
+        Assert.True(WaitFor(30, () => !Rex.HaveForcedAction));
+        Assert.Equal(300, GameLogic.Instance.Paws);
     }
 
     [Fact]
@@ -254,6 +257,7 @@ public class G10_G19_Tests : IDisposable
         Run("press pm_Left/p_Mission/sl_Scroll/mover/MissionItem/btn_Panel");
         Assert.True(WaitFor(5, () => Rex.Level.CurrentLevel == 2));
         Assert.Contains("Head (0,0) anim=Pug", HostProgram.Show("LevelUpEffect"));
+        Assert.Contains("playing", HostProgram.Show("Sounds/LevelUp_FX"));
         Run("wait 3");
         Assert.True(Rex.transform.localScale.x > size);
         Assert.DoesNotContain("hidden", HostProgram.Show("Menu/bn_Attribute/ps_Alert"));

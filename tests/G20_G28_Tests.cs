@@ -101,7 +101,6 @@ public class G20_G28_Tests : IDisposable
         output = Start(_prefs, "wait 130");
         Assert.Contains("[Toast] You received " + Constants.ShareCodePrize + " coins from", output);
         Assert.Equal(Constants.ShareCodePrize, GameLogic.Instance.Paws);
-        Assert.DoesNotContain("submit score", output);
     }
 
     /// <summary>A one-letter name keeps the prompt; each period's ranking is fetched once and then served from the cache.</summary>
@@ -171,13 +170,20 @@ public class G20_G28_Tests : IDisposable
         Assert.DoesNotContain("interstitial", output);
     }
 
+    /// <summary>The second start signs the machine's account in by itself; its name becomes the player's; the save submits the score.</summary>
     [Fact]
-    public void G26_AchievementsStartASignInThatNobodyCompletes()
+    public void G26_SecondStartSignsIn_AchievementsShowWhatTheServiceKeeps()
     {
-        string output = Start(_prefs, "wait 1", "press pm_Right/p_Pets/btn_Options", "press " + Options + "btn_Achievements", "wait 6");
-        Assert.Contains("[PlayGameServices] authenticate: nobody signs in", output);
-        Assert.DoesNotContain("show achievements", output);
+        Start(_prefs, AdoptRex.Append("pause").ToArray());
         Assert.Null(GameLogic.Instance.Player.GoogleId);
+        string output = Start(_prefs, "press btn_Continue", "wait 65");
+        Assert.Contains("[PlayGameServices] authenticate: signed in as " + Environment.UserName, output);
+        Assert.Contains("[PlayGameServices] submit score", output);
+        Assert.Equal((Environment.UserName, Environment.UserName), (GameLogic.Instance.Player.GoogleId, GameLogic.Instance.Player.PlayerName));
+        output = Run("press HUD/btn_MorePaws", "press PopupPaws/tab_FreeCoins", "wait 1", Item(1), "press PopupPaws/btn_Close", "wait 1",
+            "press Menu/bn_Edit", "wait 1", "press pm_Left/p_Construct/sl_Scroll/li_FoodBasic/btn", "wait 1", "tap 450 200", "wait 1",
+            "press pm_Right/p_Pets/btn_Options", "press " + Options + "btn_Achievements");
+        Assert.Contains("[PlayGameServices] achievements of " + Environment.UserName + ": ACHIEVEMENT_ID", output);
     }
 
     /// <summary>

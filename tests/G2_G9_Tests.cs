@@ -148,6 +148,43 @@ public class G2_G9_Tests : IDisposable
         Assert.Equal(12, Grid.Instance.AvailableCells.Count);
     }
 
+    /// <summary>A pet bought from the store (paid by test code) comes back to a new game from the store's records.</summary>
+    [Fact]
+    public void G2_NewGameRestoresThePurchasesTheStoreHolds()
+    {
+        Adopt("Pug", "Rex");
+        IAP.Paid = true;
+        Run("press Menu/bn_PetShop", "press " + Shop + "li_Fox/btn_Panel", "wait 1");
+        IAP.Paid = false;
+        Run("pause");
+        TestGame.Start(_prefs);
+        Run("press btn_NewGame", "wait 1", "press Popup/RightButton", "wait 1");
+        Assert.False(Game.Player.Has_IAP_Fox);
+        Run("wait 6");
+        Assert.True(Game.Player.Has_IAP_Fox);
+        Assert.Equal(1, FrozenPlayerPrefs.GetInt("HasNoAds", 0));
+    }
+
+    /// <summary>The program ends on quit: the backup that loading the save set, never saved by the game, is written.</summary>
+    [Fact]
+    public void G2_PrefsAreWrittenWhenTheProgramEnds()
+    {
+        Adopt("Pug", "Rex");
+        Run("pause");
+        TestGame.FreshStatics();
+        var input = Console.In;
+        Console.SetIn(new StringReader("press btn_Continue\nwait 1\nquit\n"));
+        try
+        {
+            Output(() => Program.Main(new[] { "--prefs", _prefs }));
+        }
+        finally
+        {
+            Console.SetIn(input);
+        }
+        Assert.Contains("SavedGameBackup", File.ReadAllText(Path.Combine(_prefs, "PlayerPrefs.json")));
+    }
+
     [Fact]
     public void G3_PauseSavesLosingCoinsOnTheGround_ResumeRebuildsFromTheSave()
     {

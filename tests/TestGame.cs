@@ -79,7 +79,7 @@ public static class TestGame
     public static void FreshStatics()
     {
         var types = typeof(GameLogic).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters)
-            .Concat(new[] { typeof(Strings2<StringsKeys>), typeof(MissionManager<MissionType, MissionEventType, RewardType>) });
+            .Concat(new[] { typeof(Strings2<StringsKeys>), typeof(MissionManager<MissionType, MissionEventType, RewardType>), typeof(PlayGameServices), typeof(GPGManager) });
         var fields = types.SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
             .Where(f => !f.IsLiteral && !f.IsInitOnly);
         if (_initialStatics == null)

@@ -88,11 +88,11 @@ public static class GameManager
     }
 
     /// <summary>
-    /// The ids of the products the store holds as bought; the billing stand-in holds none.
+    /// The ids of the products the store holds as bought.
     /// </summary>
     public static IEnumerable<string> PurchasedProducts
     {
-        get { return new string[0]; }
+        get { return IAP.purchasedProducts(); }
     }
 
     public static void LogPageView(string page)

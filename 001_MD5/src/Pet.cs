@@ -484,7 +484,7 @@ public class Pet : MonoBehaviour, IOriginator
     public bool DoForcedAction()
     {
         StopExpression(CurrentExpression);
-        if (HaveForcedAction && GameLogic.Instance.PawTradeManager.Buy(ForcedActionPawTradeType))
+        if (HaveForcedAction && (ForcedAction is PetAction || GameLogic.Instance.PawTradeManager.Buy(ForcedActionPawTradeType)))
         {
             Action = ForcedAction;
             Action.Start();

@@ -55,10 +55,10 @@ namespace FrozenFramework
         /// <param name="time">delta time.</param>
         public float Update(float time)
         {
-            if (isCountdown && initialize)
+            if (initialize)
             {
-                currentTime -= time;
-                if (currentTime <= 0)
+                currentTime += isCountdown ? -time : time;
+                if (isCountdown ? currentTime <= 0 : currentTime >= startTime)
                 {
                     OnTimerEnd();
                     reset();
