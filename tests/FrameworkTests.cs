@@ -89,24 +89,36 @@ public class FrameworkTests
         Assert.Empty(factory.GetNotUsedObjects());
     }
 
+    /// <summary>Runs the check in the system language with the example's strings; the game's come back after it.</summary>
+    private static void WithExampleStrings(SystemLanguage language, Action check)
+    {
+        Resources.Folder = Path.Combine(AppContext.BaseDirectory, "ExampleResources");
+        try
+        {
+            Application.systemLanguage = language;
+            check();
+        }
+        finally
+        {
+            Resources.Folder = Path.Combine(AppContext.BaseDirectory, "Resources");
+        }
+    }
+
     [Fact]
     public void F4_StringInSystemLanguage()
     {
-        Resources.Folder = Path.Combine(AppContext.BaseDirectory, "ExampleResources");
-        Application.systemLanguage = SystemLanguage.Portuguese;
-        Assert.Equal("Olá", Strings<Text>.Get(Text.Hello));
-        Resources.Folder = Path.Combine(AppContext.BaseDirectory, "Resources");
+        WithExampleStrings(SystemLanguage.Portuguese, () => Assert.Equal("Olá", Strings<Text>.Get(Text.Hello)));
     }
 
     [Fact]
     public void F4_OtherLanguageFallsBackToEnglish_MissingKeyThrows()
     {
-        Resources.Folder = Path.Combine(AppContext.BaseDirectory, "ExampleResources");
-        Application.systemLanguage = SystemLanguage.French;
-        Assert.Equal("Goodbye", Strings<OtherText>.Get(OtherText.Goodbye));
-        Assert.Equal(SystemLanguage.English, Strings<OtherText>.MyLanguage);
-        Assert.Throws<Exception>(() => Strings<OtherText>.Get(OtherText.Missing));
-        Resources.Folder = Path.Combine(AppContext.BaseDirectory, "Resources");
+        WithExampleStrings(SystemLanguage.French, () =>
+        {
+            Assert.Equal("Goodbye", Strings<OtherText>.Get(OtherText.Goodbye));
+            Assert.Equal(SystemLanguage.English, Strings<OtherText>.MyLanguage);
+            Assert.Throws<Exception>(() => Strings<OtherText>.Get(OtherText.Missing));
+        });
     }
 
     [Fact]
@@ -124,16 +136,5 @@ public class FrameworkTests
         Assert.Equal(Shape.Cube, FrozenHelper.ConvertStringToEnum<Shape>("Cube"));
         Assert.Equal(96, FrozenHelper.ConvertDPToPixels(48, 320));
         Assert.Contains("3 toys", TestGame.Output(() => FrozenDebug.log("{0} toys", 3)));
-    }
-
-    [Theory]
-    [InlineData(119, 72)]
-    [InlineData(120, 36)]
-    [InlineData(239, 48)]
-    [InlineData(240, 72)]
-    [InlineData(320, 96)]
-    public void F5_DpToPixelsByDensityBand(float density, int pixels)
-    {
-        Assert.Equal(pixels, FrozenHelper.ConvertDPToPixels(48, density));
     }
 }

@@ -76,7 +76,7 @@ public class G10_G19_Tests : IDisposable
     {
         Run("press Menu/bn_Edit", "press pm_Left/p_Construct/sl_Scroll/li_" + item + "/btn", "wait 0.6");
         var p = HostProgram.Find("Grid/" + item + "(Clone)").transform.position;
-        Run(FormattableString.Invariant($"tap {p.x + 400} {p.y + 240}"), "wait 0.2");
+        Run(At("tap", p), "wait 0.2");
     }
 
     private static T Placed<T>() where T : class
@@ -140,13 +140,13 @@ public class G10_G19_Tests : IDisposable
         Assert.True(WaitFor(30, () => Count("Pee") > 0));
         Run("wait 12");
         var pee = GameObject.FindGameObjectWithTag("Pee").transform.position;
-        Run(FormattableString.Invariant($"tap {pee.x + 400} {pee.y + 240}"), "wait 1");
+        Run(At("tap", pee), "wait 1");
         var coins = GameObject.FindGameObjectsWithTag("Paw").Select(c => c.GetComponent<Paw>()).ToList();
         Assert.Equal(0, Count("Pee"));
         Assert.InRange(coins.Sum(c => c.Quantity), 9, 40);
         Assert.True(GameLogic.MissionManager[MissionType.Collect_Pee_0].IsDone);
         var first = coins[0].transform.position;
-        Run(FormattableString.Invariant($"tap {first.x + 400} {first.y + 240}"), "wait 3");
+        Run(At("tap", first), "wait 3");
         Assert.Equal(coins[0].Quantity, GameLogic.Instance.Paws);
         Assert.Equal(coins[0].Quantity.ToString(), HostProgram.Find("Paws/ps_Support/lbl").GetComponent<SpriteText>().Text);
         Run("wait 14");
@@ -179,8 +179,9 @@ public class G10_G19_Tests : IDisposable
         Build("FoodBasic");
         Build("WaterBasic");
         int pees = Count("Pee") + Count("Poo");
-        Resave(0, 0, 370, 4);
-        Assert.Equal(new[] { "Hunger", "Thirst" }, GameManager.FrozenNotification.Scheduled.OrderBy(n => n));
+        string saved = Output(() => Resave(0, 0, 370, 4));
+        Assert.Contains("[Notification] Hunger in", saved);
+        Assert.Contains("[Notification] Thirst in", saved);
         Continue();
         Assert.Equal(4, GameLogic.Instance.Pets.Count);
         float units = 370f * 4 / 60 / 24;
@@ -212,25 +213,33 @@ public class G10_G19_Tests : IDisposable
         Assert.Equal(0, GameLogic.Instance.Player.Elixir);
     }
 
+    /// <summary>
+    /// The pet obeys at random: a wrong trick is scolded for free until one is right; its snack raises the skill, which
+    /// completes the first training mission, and the skill decays by the minute. The next snack is refused without paws.
+    /// </summary>
     [Fact]
-    public void G15_Training_SnackPaysAndTrains_RefusedWithoutPaws_ScoldIsFree()
+    public void G15_Training_SnackPaysAndTrains_SkillDecays_RefusedWithoutPaws_ScoldIsFree()
     {
+        const string feedback = "press pm_Left/p_Feedback/sl_Scroll/";
         Adopt();
         Reload(100, 20000);
         Run("press Menu/bn_Training");
         Assert.DoesNotContain("ps_Price", HostProgram.Show("pm_Left/p_Training"));
-        float? trained = null;
-        for (int i = 0; i < 2; i++)
+        for (int i = 0; i < 40 && Rex.Train[TrainType.Sit].Value == 0f; i++)
         {
             Run("press pm_Left/p_Training/sl_Scroll/li_Sit/btn");
             Assert.True(WaitFor(40, () => GameLogic.PanelsScript.CurrentPanelName == "p_Feedback"));
-            Run("press pm_Left/p_Feedback/sl_Scroll/li_Correct/btn");
-            trained = trained ?? (Rex.DoneCorrectAction ? 1f : 0f);
-            Assert.Equal(trained.Value, Rex.Train[TrainType.Sit].Value, 1);
+            Run(feedback + (Rex.DoneCorrectAction ? "li_Correct/btn" : "li_Wrong/btn"));
         }
-        Assert.Equal(40, GameLogic.Instance.Paws);
+        Assert.Equal((1f, 40), (Rex.Train[TrainType.Sit].Value, GameLogic.Instance.Paws));
+        Assert.True(GameLogic.MissionManager[MissionType.Train_Sit_0].IsDone);
+        Run("wait 61");
+        Assert.Equal(0.97f, Rex.Train[TrainType.Sit].Value, 3);
+        Run("press pm_Left/p_Training/sl_Scroll/li_Sit/btn");
+        Assert.True(WaitFor(40, () => GameLogic.PanelsScript.CurrentPanelName == "p_Feedback"));
+        Run(feedback + "li_Correct/btn");
         Assert.NotEqual(PopupPawsScript.PopupState.Hide, GameLogic.PopupPaws.State);
-        Run("press PopupPaws/btn_Close", "wait 1", "press pm_Left/p_Feedback/sl_Scroll/li_Wrong/btn");
+        Run("press PopupPaws/btn_Close", "wait 1", feedback + "li_Wrong/btn");
         Assert.Equal(("p_Training", 40), (GameLogic.PanelsScript.CurrentPanelName, GameLogic.Instance.Paws));
     }
 

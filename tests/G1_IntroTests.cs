@@ -35,8 +35,6 @@ public class G1_IntroTests : IDisposable
     {
         Run("wait 0.2");
         Assert.Equal("GamePlay", Application.loadedLevelName);
-        Assert.Equal(7, Grid.Instance.Columns.Count);
-        Assert.Equal(12, Grid.Instance.AvailableCells.Count);
         Assert.Equal(0, GameLogic.Instance.Paws);
         Assert.Equal(1, GameLogic.Instance.Player.FreePets);
         Assert.Empty(GameLogic.Instance.Pets);

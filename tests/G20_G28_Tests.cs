@@ -8,6 +8,7 @@ using FrozenFramework.Patterns;
 using Host;
 using UnityEngine;
 using Xunit;
+using static TestGame;
 
 public class G20_G28_Tests : IDisposable
 {
@@ -16,27 +17,10 @@ public class G20_G28_Tests : IDisposable
     private readonly string _prefs = Directory.CreateTempSubdirectory("md5-g20-").FullName;
     private readonly string _friend = Directory.CreateTempSubdirectory("md5-g20-").FullName;
     private readonly string _server = Directory.CreateTempSubdirectory("md5-g20-").FullName;
-    private readonly TextWriter _console = Console.Out;
-    private readonly StringWriter _out = new StringWriter();
-
-    public G20_G28_Tests()
-    {
-        Console.SetOut(_out);
-    }
-
     public void Dispose()
     {
-        Console.SetOut(_console);
         IAP.Paid = false;
         Array.ForEach(new[] { _prefs, _friend, _server }, d => Directory.Delete(d, true));
-    }
-
-    /// <summary>Runs the lines; returns what was printed meanwhile.</summary>
-    private string Run(params string[] lines)
-    {
-        _out.GetStringBuilder().Clear();
-        Array.ForEach(lines, line => HostProgram.Execute(line));
-        return _out.ToString();
     }
 
     private static string Item(int i)
@@ -49,10 +33,11 @@ public class G20_G28_Tests : IDisposable
         return HostProgram.Find(path).GetComponent<SpriteText>().Text;
     }
 
+    /// <summary>Starts the program on these prefs and the shared server folder; returns what the lines printed.</summary>
     private string Start(string prefs, params string[] lines)
     {
         TestGame.Start(prefs, _server);
-        return Run(lines);
+        return Output(() => Run(lines));
     }
 
     private static readonly string[] AdoptRex = TestGame.Adopt("Pug", "Rex").Prepend("wait 0.2").Append("wait 1").ToArray();
@@ -127,7 +112,7 @@ public class G20_G28_Tests : IDisposable
         string first = Text("Popup/Credits/lbl");
         Run("wait 3");
         Assert.NotEqual(first, Text("Popup/Credits/lbl"));
-        output += Run("press Popup/CenterButton", "wait 1", "press " + Options + "btn_Like", "press " + Options + "btn_MoreGames", "press " + Options + "btn_Close", "pause");
+        output += Output(() => Run("press Popup/CenterButton", "wait 1", "press " + Options + "btn_Like", "press " + Options + "btn_MoreGames", "press " + Options + "btn_Close", "pause"));
         Assert.Contains("[WebView]", output);
         Assert.Contains("[Chartboost] more apps", output);
         Assert.Equal("p_Pets", HostProgram.Find("pm_Right").GetComponent<UIPanelManager>().CurrentPanel.name);
@@ -150,9 +135,9 @@ public class G20_G28_Tests : IDisposable
         Assert.Equal("Notifications", Text("Popup/TitleLabel"));
         Run("press Popup/RightButton", "wait 1");
         Assert.Equal("on", HostProgram.Find(Options + "ps_Bg/stb_Notification").GetComponent<UIStateToggleBtn>().StateName);
-        Assert.Contains("[Notification] Hunger", Run("pause", "resume", "wait 1", toggle, "wait 1", "press Popup/LeftButton", "wait 1"));
+        Assert.Contains("[Notification] Hunger", Output(() => Run("pause", "resume", "wait 1", toggle, "wait 1", "press Popup/LeftButton", "wait 1")));
         Assert.Equal(0, PlayerPrefs.GetInt("IsNotificationOn", 1));
-        Assert.DoesNotContain("[Notification] Hunger", Run("pause"));
+        Assert.DoesNotContain("[Notification] Hunger", Output(() => Run("pause")));
     }
 
     /// <summary>Nothing bought: banner, then interstitials over time; a paid purchase (tests only) pays and ends them.</summary>
@@ -170,20 +155,20 @@ public class G20_G28_Tests : IDisposable
         Assert.DoesNotContain("interstitial", output);
     }
 
-    /// <summary>The second start signs the machine's account in by itself; its name becomes the player's; the save submits the score.</summary>
+    /// <summary>
+    /// Achievements signs the machine's account in; pressed again it shows what the service keeps. The second start signs in
+    /// by itself: the account's name becomes the player's and the save submits the score.
+    /// </summary>
     [Fact]
-    public void G26_SecondStartSignsIn_AchievementsShowWhatTheServiceKeeps()
+    public void G26_SignInShowsTheAchievementsKept_SecondStartSignsInByItself()
     {
-        Start(_prefs, AdoptRex.Append("pause").ToArray());
-        Assert.Null(GameLogic.Instance.Player.GoogleId);
-        string output = Start(_prefs, "press btn_Continue", "wait 65");
+        const string achievements = "press " + Options + "btn_Achievements";
+        string output = Start(_prefs, AdoptRex.Concat(new[] { "press pm_Right/p_Pets/btn_Options", achievements, "wait 2", achievements, "pause" }).ToArray());
+        Assert.Contains("[PlayGameServices] achievements of " + Environment.UserName + ": ACHIEVEMENT_ID_BUY_FIRST_PET unlocked", output);
+        output = Start(_prefs, "press btn_Continue", "wait 65");
         Assert.Contains("[PlayGameServices] authenticate: signed in as " + Environment.UserName, output);
         Assert.Contains("[PlayGameServices] submit score", output);
         Assert.Equal((Environment.UserName, Environment.UserName), (GameLogic.Instance.Player.GoogleId, GameLogic.Instance.Player.PlayerName));
-        output = Run("press HUD/btn_MorePaws", "press PopupPaws/tab_FreeCoins", "wait 1", Item(1), "press PopupPaws/btn_Close", "wait 1",
-            "press Menu/bn_Edit", "wait 1", "press pm_Left/p_Construct/sl_Scroll/li_FoodBasic/btn", "wait 1", "tap 450 200", "wait 1",
-            "press pm_Right/p_Pets/btn_Options", "press " + Options + "btn_Achievements");
-        Assert.Contains("[PlayGameServices] achievements of " + Environment.UserName + ": ACHIEVEMENT_ID", output);
     }
 
     /// <summary>
@@ -208,8 +193,7 @@ public class G20_G28_Tests : IDisposable
         Assert.Empty(GameLogic.Instance.Pets);
         var gravestone = (GravestoneEO)UnityEngine.Object.FindObjectOfType(typeof(GravestoneEO));
         Assert.Equal("Rex", gravestone._lbl_Name.Text);
-        var screen = Camera.main.WorldToScreenPoint(gravestone.transform.position);
-        Run(FormattableString.Invariant($"tap {screen.x} {screen.y}"), "press pm_Left/p_Edit/sl_Scroll/li_Remove/btn_Panel", "wait 2");
+        Run(At("tap", gravestone.transform.position), "press pm_Left/p_Edit/sl_Scroll/li_Remove/btn_Panel", "wait 2");
         Assert.Null(UnityEngine.Object.FindObjectOfType(typeof(GravestoneEO)));
         Assert.Equal(0, GameLogic.Instance.Paws);
     }

@@ -50,12 +50,6 @@ public class G2_G9_Tests : IDisposable
         Run(At("tap", GameObject.FindGameObjectsWithTag("Pee")[0].transform.position), "wait 1.5");
     }
 
-    /// <summary>"tap X Y" or "drag ..." at the screen points of these world positions.</summary>
-    private static string At(string command, params Vector3[] world)
-    {
-        return command + string.Concat(world.Select(w => Camera.main.WorldToScreenPoint(w)).Select(s => " " + (int)s.x + " " + (int)s.y));
-    }
-
     private static Cell CellAt(int column, int cell)
     {
         return Grid.Instance.Columns[column].Cells[cell];

@@ -37,6 +37,12 @@ public static class TestGame
         };
     }
 
+    /// <summary>"tap X Y" or "drag ..." at the screen points of these world positions.</summary>
+    public static string At(string command, params Vector3[] world)
+    {
+        return command + string.Concat(world.Select(w => Camera.main.WorldToScreenPoint(w)).Select(s => " " + (int)s.x + " " + (int)s.y));
+    }
+
     /// <summary>What the action printed.</summary>
     public static string Output(Action action)
     {

@@ -24,7 +24,7 @@ public class SitAction : IAction
 
     #endregion
 
-    #region Properties (1)
+    #region Properties (2)
 
     private Pet Pet { get; set; }
 

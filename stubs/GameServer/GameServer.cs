@@ -11,7 +11,6 @@ using System.Text.Json;
 public static class GameServer
 {
     private const string CodeLetters = "ABCDEFGHJKLMNPQRSTUVWXYZ23456789";
-    private static readonly object _lock = new object();
     private static string _folder;
 
     /// <summary>
@@ -29,43 +28,40 @@ public static class GameServer
     /// </summary>
     public static Hashtable Save(Hashtable player)
     {
-        lock (_lock)
+        var players = Load();
+        var id = Convert.ToString(player["Id"]);
+        ServerPlayer me;
+        if (!players.TryGetValue(id, out me))
         {
-            var players = Load();
-            var id = Convert.ToString(player["Id"]);
-            ServerPlayer me;
-            if (!players.TryGetValue(id, out me))
-            {
-                me = new ServerPlayer();
-                players[id] = me;
-            }
-            me.Name = player["Name"] as string;
-            me.FriendCode = player["FriendCode"] as string;
-            me.YorkLevel = Convert.ToInt32(player["YorkLevel"]);
-            me.PugLevel = Convert.ToInt32(player["PugLevel"]);
-            me.PoodleLevel = Convert.ToInt32(player["PoodleLevel"]);
-            me.FoxLevel = Convert.ToInt32(player["FoxLevel"]);
-            me.Score = Convert.ToInt64(player["Score"]);
-            me.MissionsDone = Convert.ToInt32(player["MissionsDone"]);
-            me.Platform = player["Platform"] as string;
-            me.LastSave = DateTime.Now;
-            if (me.Code == null)
-            {
-                me.Code = NewCode(players);
-            }
-            var coins = Convert.ToInt32(player["CoinsToSend"]);
-            var friend = FindByCode(players, me.FriendCode);
-            if (coins > 0 && friend != null && friend != me)
-            {
-                friend.Rewards.Add(new ServerReward { Name = me.Name, Coins = coins });
-            }
-            else
-            {
-                coins = 0;
-            }
-            Store(players);
-            return new Hashtable { { "c", coins.ToString() }, { "mc", me.Code } };
+            me = new ServerPlayer();
+            players[id] = me;
         }
+        me.Name = player["Name"] as string;
+        me.FriendCode = player["FriendCode"] as string;
+        me.YorkLevel = Convert.ToInt32(player["YorkLevel"]);
+        me.PugLevel = Convert.ToInt32(player["PugLevel"]);
+        me.PoodleLevel = Convert.ToInt32(player["PoodleLevel"]);
+        me.FoxLevel = Convert.ToInt32(player["FoxLevel"]);
+        me.Score = Convert.ToInt64(player["Score"]);
+        me.MissionsDone = Convert.ToInt32(player["MissionsDone"]);
+        me.Platform = player["Platform"] as string;
+        me.LastSave = DateTime.Now;
+        if (me.Code == null)
+        {
+            me.Code = NewCode(players);
+        }
+        var coins = Convert.ToInt32(player["CoinsToSend"]);
+        var friend = FindByCode(players, me.FriendCode);
+        if (coins > 0 && friend != null && friend != me)
+        {
+            friend.Rewards.Add(new ServerReward { Name = me.Name, Coins = coins });
+        }
+        else
+        {
+            coins = 0;
+        }
+        Store(players);
+        return new Hashtable { { "c", coins.ToString() }, { "mc", me.Code } };
     }
 
     /// <summary>
@@ -73,22 +69,19 @@ public static class GameServer
     /// </summary>
     public static Hashtable GetFriendCoins(string playerId)
     {
-        lock (_lock)
+        var players = Load();
+        var rewards = new ArrayList();
+        ServerPlayer me;
+        if (players.TryGetValue(playerId, out me) && me.Rewards.Count > 0)
         {
-            var players = Load();
-            var rewards = new ArrayList();
-            ServerPlayer me;
-            if (players.TryGetValue(playerId, out me) && me.Rewards.Count > 0)
+            foreach (var reward in me.Rewards)
             {
-                foreach (var reward in me.Rewards)
-                {
-                    rewards.Add(new Hashtable { { "Name", reward.Name }, { "Coins", reward.Coins } });
-                }
-                me.Rewards.Clear();
-                Store(players);
+                rewards.Add(new Hashtable { { "Name", reward.Name }, { "Coins", reward.Coins } });
             }
-            return new Hashtable { { "rewards", rewards } };
+            me.Rewards.Clear();
+            Store(players);
         }
+        return new Hashtable { { "rewards", rewards } };
     }
 
     /// <summary>
@@ -96,12 +89,9 @@ public static class GameServer
     /// </summary>
     public static Hashtable ValidateFriendCode(string playerId, string code)
     {
-        lock (_lock)
-        {
-            var players = Load();
-            var owner = players.FirstOrDefault(p => p.Value.Code != null && p.Value.Code == code);
-            return new Hashtable { { "isValid", owner.Value != null && owner.Key != playerId } };
-        }
+        var players = Load();
+        var owner = players.FirstOrDefault(p => p.Value.Code != null && p.Value.Code == code);
+        return new Hashtable { { "isValid", owner.Value != null && owner.Key != playerId } };
     }
 
     /// <summary>
@@ -110,27 +100,24 @@ public static class GameServer
     /// </summary>
     public static Hashtable Ranking(string playerId, string period)
     {
-        lock (_lock)
+        var players = Load();
+        var today = DateTime.Today;
+        DateTime start;
+        switch (period)
         {
-            var players = Load();
-            var today = DateTime.Today;
-            DateTime start;
-            switch (period)
-            {
-                case "Daily": start = today; break;
-                case "Weekly": start = today.AddDays(-(((int)today.DayOfWeek + 6) % 7)); break;
-                case "Monthly": start = new DateTime(today.Year, today.Month, 1); break;
-                default: start = DateTime.MinValue; break;
-            }
-            var ranking = new ArrayList();
-            foreach (var p in players.Values.Where(p => p.LastSave >= start).OrderByDescending(p => p.Score))
-            {
-                ranking.Add(Entry(p));
-            }
-            ServerPlayer me;
-            var result = new Hashtable { { "me", players.TryGetValue(playerId, out me) ? Entry(me) : null }, { "ranking", ranking } };
-            return new Hashtable { { period, result } };
+            case "Daily": start = today; break;
+            case "Weekly": start = today.AddDays(-(((int)today.DayOfWeek + 6) % 7)); break;
+            case "Monthly": start = new DateTime(today.Year, today.Month, 1); break;
+            default: start = DateTime.MinValue; break;
         }
+        var ranking = new ArrayList();
+        foreach (var p in players.Values.Where(p => p.LastSave >= start).OrderByDescending(p => p.Score))
+        {
+            ranking.Add(Entry(p));
+        }
+        ServerPlayer me;
+        var result = new Hashtable { { "me", players.TryGetValue(playerId, out me) ? Entry(me) : null }, { "ranking", ranking } };
+        return new Hashtable { { period, result } };
     }
 
     private static Hashtable Entry(ServerPlayer p)

@@ -527,7 +527,7 @@ namespace UnityEngine
             return methods;
         }
 
-        /// <summary>An animation event: calls its function on every script of the object, with its parameter if the method takes one.</summary>
+        /// <summary>An animation event: calls its function (with no parameters) on every script of the object.</summary>
         internal static void SendEvent(GameObject go, AnimationEvent e)
         {
             bool received = false;
@@ -537,17 +537,11 @@ namespace UnityEngine
                 {
                     continue;
                 }
-                foreach (MethodInfo m in Methods(mb.GetType(), e.functionName))
+                MethodInfo m = Methods(mb.GetType(), e.functionName).FirstOrDefault(f => f.GetParameters().Length == 0);
+                if (m != null)
                 {
-                    ParameterInfo[] ps = m.GetParameters();
-                    Type p = ps.Length == 1 ? ps[0].ParameterType : null;
-                    object arg = p == typeof(string) ? e.stringParameter : p == typeof(float) ? e.floatParameter : p == typeof(int) ? e.intParameter : p == typeof(AnimationEvent) ? (object)e : null;
-                    if (ps.Length == 0 || arg != null)
-                    {
-                        Call(mb, m, ps.Length == 0 ? null : new[] { arg });
-                        received = true;
-                        break;
-                    }
+                    Call(mb, m, null);
+                    received = true;
                 }
             }
             if (!received)

@@ -52,9 +52,6 @@ namespace UnityEngine
     {
         public float time;
         public string functionName;
-        public string stringParameter;
-        public float floatParameter;
-        public int intParameter;
     }
 
     /// <summary>

@@ -38,16 +38,6 @@ namespace UnityEngine
             _values[key] = value;
         }
 
-        public static float GetFloat(string key, float defaultValue = 0f)
-        {
-            return _values.TryGetValue(key, out object v) && v is float f ? f : defaultValue;
-        }
-
-        public static void SetFloat(string key, float value)
-        {
-            _values[key] = value;
-        }
-
         public static string GetString(string key, string defaultValue = "")
         {
             return _values.TryGetValue(key, out object v) && v is string s ? s : defaultValue;
@@ -58,28 +48,17 @@ namespace UnityEngine
             _values[key] = value;
         }
 
-        public static bool HasKey(string key)
-        {
-            return _values.ContainsKey(key);
-        }
-
-        public static void DeleteKey(string key)
-        {
-            _values.Remove(key);
-        }
-
         public static void DeleteAll()
         {
             _values.Clear();
         }
 
-        /// <summary>Writes every pref to the file: {"int": {...}, "float": {...}, "string": {...}}.</summary>
+        /// <summary>Writes every pref to the file: {"int": {...}, "string": {...}}.</summary>
         public static void Save()
         {
             var file = new Dictionary<string, Dictionary<string, object>>
             {
                 ["int"] = _values.Where(p => p.Value is int).ToDictionary(p => p.Key, p => p.Value),
-                ["float"] = _values.Where(p => p.Value is float).ToDictionary(p => p.Key, p => p.Value),
                 ["string"] = _values.Where(p => p.Value is string).ToDictionary(p => p.Key, p => p.Value)
             };
             Directory.CreateDirectory(_folder);
@@ -106,7 +85,7 @@ namespace UnityEngine
                 {
                     foreach (JsonProperty p in section.Value.EnumerateObject())
                     {
-                        values[p.Name] = section.Name == "int" ? p.Value.GetInt32() : section.Name == "float" ? p.Value.GetSingle() : (object)p.Value.GetString();
+                        values[p.Name] = section.Name == "int" ? p.Value.GetInt32() : (object)p.Value.GetString();
                     }
                 }
             }
