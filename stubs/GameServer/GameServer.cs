@@ -11,16 +11,10 @@ using System.Text.Json;
 public static class GameServer
 {
     private const string CodeLetters = "ABCDEFGHJKLMNPQRSTUVWXYZ23456789";
-    private static string _folder;
-
     /// <summary>
-    /// Folder of the players file; when not set, the MD5_SERVER variable, else beside the program.
+    /// Folder of the players file (the host sets it from --server or MD5_SERVER).
     /// </summary>
-    public static string Folder
-    {
-        get { return _folder ?? Environment.GetEnvironmentVariable("MD5_SERVER") ?? AppContext.BaseDirectory; }
-        set { _folder = value; }
-    }
+    public static string Folder { get; set; } = AppContext.BaseDirectory;
 
     /// <summary>
     /// Records the player, makes its share code once and hands the coins it sends to the player
@@ -90,8 +84,8 @@ public static class GameServer
     public static Hashtable ValidateFriendCode(string playerId, string code)
     {
         var players = Load();
-        var owner = players.FirstOrDefault(p => p.Value.Code != null && p.Value.Code == code);
-        return new Hashtable { { "isValid", owner.Value != null && owner.Key != playerId } };
+        var owner = FindByCode(players, code);
+        return new Hashtable { { "isValid", owner != null && owner != players.GetValueOrDefault(playerId) } };
     }
 
     /// <summary>

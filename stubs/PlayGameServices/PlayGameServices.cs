@@ -1,7 +1,8 @@
 // Stand-in for the Play game services plugin (sign-in, achievements, leaderboards): authenticate() signs in the
 // machine's user account a second later, as the engine's time runs (its name is both the player id and the
-// player's name), and raises the success event; from then on isSignedIn() is true. It keeps, for the run, the achievements unlocked or incremented and
-// the best score submitted to each leaderboard, prints each call, and the show calls print what it keeps.
+// player's name), and raises the success event; from then on isSignedIn() is true. It keeps, for the run, the
+// achievements unlocked or incremented and the best score submitted to each leaderboard, prints each call, and
+// the show calls print what it keeps.
 using System;
 using System.Collections;
 using System.Collections.Generic;
