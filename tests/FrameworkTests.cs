@@ -54,6 +54,16 @@ public class FrameworkTests
         Assert.Equal((0.5f, 0), (timer.Update(0.5f), fired));
         timer.Update(0.5f);
         Assert.Equal(1, fired);
+        Timer repeating = null;
+        repeating = new Timer(() =>
+        {
+            fired++;
+            repeating.Start(1f, true);
+        });
+        repeating.Start(1f, true);
+        repeating.Update(1f);
+        repeating.Update(1f);
+        Assert.Equal(3, fired);
     }
 
     [Fact]

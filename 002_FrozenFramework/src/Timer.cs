@@ -60,8 +60,8 @@ namespace FrozenFramework
                 currentTime += isCountdown ? -time : time;
                 if (isCountdown ? currentTime <= 0 : currentTime >= startTime)
                 {
-                    OnTimerEnd();
                     reset();
+                    OnTimerEnd();
                 }
             }
 

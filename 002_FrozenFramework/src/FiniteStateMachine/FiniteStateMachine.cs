@@ -47,8 +47,8 @@ namespace FrozenFramework.FiniteStateMachine
             if (mCurrentState != null)
             {
                 mCurrentState.OnExecute(mOwner, timeElapsed);
-                mFSMTimer.Update(timeElapsed);
             }
+            mFSMTimer.Update(timeElapsed);
         }
 
         /// <summary>
