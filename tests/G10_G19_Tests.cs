@@ -118,6 +118,10 @@ public class G10_G19_Tests : IDisposable
         Assert.True(Rex.AttributeManager[AttributeType.Thirst].Value > thirst - 0.5f && Rex.Level.XP > xp);
         Assert.True(desire);
         Assert.True(Count("Pee") > 0);
+        var finder = new PathFinder();
+        finder.Add(new PathFinderElement(0, 0, true, false, false, null, false));
+        finder.Add(new PathFinderElement(1, 0, false, true, false, null, false));
+        Assert.Equal(1, finder.Run().X);
     }
 
     [Fact]
@@ -175,13 +179,15 @@ public class G10_G19_Tests : IDisposable
     public void G13_SaveSchedulesRunsOutAlerts_LoadHoursLaterDrainsAndDrops()
     {
         Adopt();
-        Reload(200);
+        Reload(5600, 1000000);
         Build("FoodBasic");
         Build("WaterBasic");
+        Build("Bone");
         int pees = Count("Pee") + Count("Poo");
         string saved = Output(() => Resave(0, 0, 370, 4));
         Assert.Contains("[Notification] Hunger in", saved);
         Assert.Contains("[Notification] Thirst in", saved);
+        Assert.DoesNotContain("Sleepiness", saved);
         Continue();
         Assert.Equal(4, GameLogic.Instance.Pets.Count);
         float units = 370f * 4 / 60 / 24;

@@ -126,7 +126,7 @@ public class BoneEO : MonoBehaviour, IEnvironmentObject, IQuantity, IOriginator
     
     public IMemento CreateMemento()
     {
-        GameLogic.Instance.TimeManager.AddHaveQuantity(AttributeType.Sleepiness, 
+        GameLogic.Instance.TimeManager.AddHaveQuantity(AttributeType.Hunger, 
             Quantity / Constants.EOConfig[ConfigType.Bone].ConsumeSpeed
         );
         int x = int.MinValue;

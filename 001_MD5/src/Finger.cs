@@ -435,7 +435,7 @@ public class Finger : MonoBehaviour, IOriginator
         IEnvironmentObject envObject = Grid.Instance.Columns[2].Cells[0].EnvironmentObject;
         // Completing the removal mission or selecting that object moves on to OverRemove.
         if (GameLogic.MissionManager[MissionType.Remove_WallObstacle].IsDone ||
-            GameLogic.Instance.SelectedEO.EO == envObject)
+            (envObject != null && GameLogic.Instance.SelectedEO.EO == envObject))
         {
             Disable();
             MyGameState = GameState.OverRemove;

@@ -418,7 +418,7 @@ public class GameLogic : MonoBehaviour, IOriginator
         {
             DisableTipToInsert();
             IEnvironmentObject eo = (IEnvironmentObject)ToInsert.GetComponent(typeof(IEnvironmentObject));
-            var argPos = new Vector2(ToInsert.transform.position.x + ((eo.SpaceCellsUsedInGrid[0] / 2f) - 0.5f) * 100, ToInsert.transform.position.y + (-eo.SpaceCellsUsedInGrid[1] / 2f) + 0.5f);
+            var argPos = new Vector2(ToInsert.transform.position.x + ((eo.SpaceCellsUsedInGrid[0] / 2f) - 0.5f) * 100, ToInsert.transform.position.y + ((-eo.SpaceCellsUsedInGrid[1] / 2f) + 0.5f) * 50);
             DraggedTo(argPos, false);
         }
         else if (wordPos.y >= TopYReservedSpace && _waitToTap <= 0)

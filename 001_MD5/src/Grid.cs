@@ -289,7 +289,7 @@ public class Grid : MonoBehaviour, IOriginator {
 		Rect bounds = Instance.GridBounds;
 		float randX = bounds.xMin + Random.value * (bounds.xMax - bounds.xMin);
 		float randY = bounds.yMin + Random.value * (bounds.yMax - bounds.yMin);
-		Vector2 randPos = new Vector2(randX, randY) - (Vector2)transform.position;
+		Vector2 randPos = new Vector2(randX, randY);
 		return GetClosestCell(randPos.x, randPos.y, false);
 	}
 	

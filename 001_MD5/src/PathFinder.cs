@@ -78,7 +78,7 @@ public class PathFinder {
 		}
 		while (_openList.Count > 0 && !_closedList.Contains(_dic[_endId]));
 		
-		if (_openList.Count == 0) {
+		if (!_closedList.Contains(_dic[_endId])) {
 			Clear();
 			return null;
 		}

@@ -273,7 +273,7 @@ public class Pet : MonoBehaviour, IOriginator
         Cell closestCell = Grid.Instance.GetClosestCell(transform.position.x, transform.position.y);
         V2<int> id = closestCell.V2;
         int pz = Mathf.Min(Grid.Instance.Columns.RightIndex, id.X + 1);
-        int nz = Mathf.Min(4, id.Y + 1);
+        int nz = Mathf.Min(4, id.Y + 2);
         for (int lx = Mathf.Max(Grid.Instance.Columns.LeftIndex, id.X - 1); lx <= pz; lx++)
         {
             for (int ly = Mathf.Max(0, id.Y - 1); ly < nz; ly++)
@@ -684,6 +684,7 @@ public class Pet : MonoBehaviour, IOriginator
         if (_playAstonishedExpression)
         {
             _playAstonishedExpression = false;
+            RefreshExpression(ExpressionType.Astonished);
             return;
         }
         if (AttributeManager[AttributeType.Health].Value < 0.2f && UnityEngine.Random.value < 0.5f)
