@@ -27,7 +27,7 @@ public class BoneEO : MonoBehaviour, IEnvironmentObject, IQuantity, IOriginator
             animation.Play("DeleteEO");
             return false;
         }
-        Quantity -= Mathf.Min(Constants.EOConfig[ConfigType.Bone].ConsumeSpeed, Quantity);
+        Quantity -= Mathf.Min(Constants.EOConfig[MyConfigType].ConsumeSpeed, Quantity);
         foreach (AttributeChange change in UseAttributeChanges)
         {
             change.Change(pet.AttributeManager);
@@ -42,11 +42,11 @@ public class BoneEO : MonoBehaviour, IEnvironmentObject, IQuantity, IOriginator
         return true;
     }
     
-    public ActionType ActionType { get { return global::ActionType.Eat; } }
+    public ActionType ActionType { get { return ActionType.Eat; } }
     
     public IList<AttributeChange> UseAttributeChanges
     {
-        get { return Constants.EOConfig[ConfigType.Bone].UseAttributeChanges; }
+        get { return Constants.EOConfig[MyConfigType].UseAttributeChanges; }
     }
     
     public float Attention { get { return 1f; } }
@@ -57,7 +57,7 @@ public class BoneEO : MonoBehaviour, IEnvironmentObject, IQuantity, IOriginator
     
     public IList<AttributeChange> PassAttributeChanges
     {
-        get { return Constants.EOConfig[ConfigType.Bone].PassAttributeChanges; }
+        get { return Constants.EOConfig[MyConfigType].PassAttributeChanges; }
     }
     
     public void Pass(Pet pet)
@@ -127,7 +127,7 @@ public class BoneEO : MonoBehaviour, IEnvironmentObject, IQuantity, IOriginator
     public IMemento CreateMemento()
     {
         GameLogic.Instance.TimeManager.AddHaveQuantity(AttributeType.Hunger, 
-            Quantity / Constants.EOConfig[ConfigType.Bone].ConsumeSpeed
+            Quantity / Constants.EOConfig[MyConfigType].ConsumeSpeed
         );
         int x = int.MinValue;
         int y = int.MinValue;
@@ -149,7 +149,7 @@ public class BoneEO : MonoBehaviour, IEnvironmentObject, IQuantity, IOriginator
 
     public float Quantity { get; set; }
 
-    public FixType FixType { get { return global::FixType.None; } }
+    public FixType FixType { get { return FixType.None; } }
 
     public void Fix()
     {

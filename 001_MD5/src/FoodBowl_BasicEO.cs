@@ -18,7 +18,7 @@ public class FoodBowl_BasicEO : MonoBehaviour, IEnvironmentObject, IQuantity, IO
             if (_fixHelper == null)
             {
                 _fixHelper = new FixHelper(this, FixType.FillFood, 
-                    RewardCoinType.FillFoodBasic, ConfigType.FoodBowl_Basic
+                    RewardCoinType.FillFoodBasic, MyConfigType
                 );
             }
             return _fixHelper;
@@ -45,7 +45,7 @@ public class FoodBowl_BasicEO : MonoBehaviour, IEnvironmentObject, IQuantity, IO
             return false;
         }
         Quantity -= Mathf.Min(
-            Constants.EOConfig[ConfigType.FoodBowl_Basic].ConsumeSpeed, Quantity
+            Constants.EOConfig[MyConfigType].ConsumeSpeed, Quantity
         );
         RefreshAnim();
         foreach (AttributeChange change in UseAttributeChanges)
@@ -84,11 +84,11 @@ public class FoodBowl_BasicEO : MonoBehaviour, IEnvironmentObject, IQuantity, IO
         }
     }
     
-    public ActionType ActionType { get { return global::ActionType.Eat; } }
+    public ActionType ActionType { get { return ActionType.Eat; } }
     
     public IList<AttributeChange> UseAttributeChanges
     {
-        get { return Constants.EOConfig[ConfigType.FoodBowl_Basic].
+        get { return Constants.EOConfig[MyConfigType].
             UseAttributeChanges; }
     }
     
@@ -100,7 +100,7 @@ public class FoodBowl_BasicEO : MonoBehaviour, IEnvironmentObject, IQuantity, IO
     
     public IList<AttributeChange> PassAttributeChanges
     {
-        get { return Constants.EOConfig[ConfigType.FoodBowl_Basic].
+        get { return Constants.EOConfig[MyConfigType].
             PassAttributeChanges; }
     }
     
@@ -182,10 +182,10 @@ public class FoodBowl_BasicEO : MonoBehaviour, IEnvironmentObject, IQuantity, IO
             GameLogic.Instance.TimeManager.Consumed;
         float consumedSpeedTimes = Mathf.Min(
             consumedValues[AttributeType.Hunger], Quantity / 
-            Constants.EOConfig[ConfigType.FoodBowl_Basic].ConsumeSpeed
+            Constants.EOConfig[MyConfigType].ConsumeSpeed
         );
         Quantity -= consumedSpeedTimes * 
-            Constants.EOConfig[ConfigType.FoodBowl_Basic].ConsumeSpeed;
+            Constants.EOConfig[MyConfigType].ConsumeSpeed;
         consumedValues[AttributeType.Hunger] -= consumedSpeedTimes;
         RefreshAnim();
     }
@@ -193,7 +193,7 @@ public class FoodBowl_BasicEO : MonoBehaviour, IEnvironmentObject, IQuantity, IO
     public IMemento CreateMemento()
     {
         GameLogic.Instance.TimeManager.AddHaveQuantity(AttributeType.Hunger, 
-            Quantity / Constants.EOConfig[ConfigType.FoodBowl_Basic].ConsumeSpeed
+            Quantity / Constants.EOConfig[MyConfigType].ConsumeSpeed
         );
         int x = int.MinValue;
         int y = int.MinValue;

@@ -18,7 +18,7 @@ public class FoodBowl_MetallicEO : MonoBehaviour, IEnvironmentObject, IQuantity,
             if (_fixHelper == null)
             {
                 _fixHelper = new FixHelper(this, FixType.FillFood, 
-                    RewardCoinType.FillFoodMetallic, ConfigType.FoodBowl_Metallic
+                    RewardCoinType.FillFoodMetallic, MyConfigType
                 );
             }
             return _fixHelper;
@@ -45,7 +45,7 @@ public class FoodBowl_MetallicEO : MonoBehaviour, IEnvironmentObject, IQuantity,
             return false;
         }
         Quantity -= Mathf.Min(
-            Constants.EOConfig[ConfigType.FoodBowl_Metallic].ConsumeSpeed, Quantity
+            Constants.EOConfig[MyConfigType].ConsumeSpeed, Quantity
         );
         RefreshAnim();
         foreach (AttributeChange change in UseAttributeChanges)
@@ -84,11 +84,11 @@ public class FoodBowl_MetallicEO : MonoBehaviour, IEnvironmentObject, IQuantity,
         }
     }
     
-    public ActionType ActionType { get { return global::ActionType.Eat; } }
+    public ActionType ActionType { get { return ActionType.Eat; } }
     
     public IList<AttributeChange> UseAttributeChanges
     {
-        get { return Constants.EOConfig[ConfigType.FoodBowl_Metallic].
+        get { return Constants.EOConfig[MyConfigType].
             UseAttributeChanges; }
     }
     
@@ -100,7 +100,7 @@ public class FoodBowl_MetallicEO : MonoBehaviour, IEnvironmentObject, IQuantity,
     
     public IList<AttributeChange> PassAttributeChanges
     {
-        get { return Constants.EOConfig[ConfigType.FoodBowl_Metallic].
+        get { return Constants.EOConfig[MyConfigType].
             PassAttributeChanges; }
     }
     
@@ -186,10 +186,10 @@ public class FoodBowl_MetallicEO : MonoBehaviour, IEnvironmentObject, IQuantity,
             GameLogic.Instance.TimeManager.Consumed;
         float consumedSpeedTimes = Mathf.Min(
             consumedValues[AttributeType.Hunger], Quantity / 
-            Constants.EOConfig[ConfigType.FoodBowl_Metallic].ConsumeSpeed
+            Constants.EOConfig[MyConfigType].ConsumeSpeed
         );
         Quantity -= consumedSpeedTimes * 
-            Constants.EOConfig[ConfigType.FoodBowl_Metallic].ConsumeSpeed;
+            Constants.EOConfig[MyConfigType].ConsumeSpeed;
         consumedValues[AttributeType.Hunger] -= consumedSpeedTimes;
         RefreshAnim();
     }
@@ -198,7 +198,7 @@ public class FoodBowl_MetallicEO : MonoBehaviour, IEnvironmentObject, IQuantity,
     {
         GameLogic.Instance.TimeManager.AddHaveQuantity(
             AttributeType.Hunger, Quantity / 
-            Constants.EOConfig[ConfigType.FoodBowl_Metallic].ConsumeSpeed
+            Constants.EOConfig[MyConfigType].ConsumeSpeed
         );
         int x = int.MinValue;
         int y = int.MinValue;

@@ -17,7 +17,7 @@ public class GravestoneEO : MonoBehaviour, IEnvironmentObject, IOriginator
         return false;
     }
     
-    public ActionType ActionType { get { return global::ActionType.None; } }
+    public ActionType ActionType { get { return ActionType.None; } }
     
     public IList<AttributeChange> UseAttributeChanges { get { return null; } }
     

@@ -20,7 +20,7 @@ public class WaterBowl_AutoEO : MonoBehaviour, IEnvironmentObject, IQuantity {
         get {
             if (_fixHelper == null) {
                 _fixHelper = new FixHelper(this, FixType.FillWater, RewardCoinType.FillWaterAuto,
-                                           ConfigType.WaterBowl_Auto);
+                                           MyConfigType);
             }
             return _fixHelper;
         }
@@ -49,7 +49,7 @@ public class WaterBowl_AutoEO : MonoBehaviour, IEnvironmentObject, IQuantity {
             return false;
         }
 
-        Quantity -= Mathf.Min(Constants.EOConfig[ConfigType.WaterBowl_Auto].ConsumeSpeed, Quantity);
+        Quantity -= Mathf.Min(Constants.EOConfig[MyConfigType].ConsumeSpeed, Quantity);
         RefreshAnim();
 
         foreach (AttributeChange attributeChange in UseAttributeChanges) {
@@ -87,7 +87,7 @@ public class WaterBowl_AutoEO : MonoBehaviour, IEnvironmentObject, IQuantity {
     }
 
     public IList<AttributeChange> UseAttributeChanges {
-        get { return Constants.EOConfig[ConfigType.WaterBowl_Auto].UseAttributeChanges; }
+        get { return Constants.EOConfig[MyConfigType].UseAttributeChanges; }
     }
 
     public float Attention {
@@ -103,7 +103,7 @@ public class WaterBowl_AutoEO : MonoBehaviour, IEnvironmentObject, IQuantity {
     }
 
     public IList<AttributeChange> PassAttributeChanges {
-        get { return Constants.EOConfig[ConfigType.WaterBowl_Auto].PassAttributeChanges; }
+        get { return Constants.EOConfig[MyConfigType].PassAttributeChanges; }
     }
 
     public void Pass(Pet pet) {
@@ -205,14 +205,14 @@ public class WaterBowl_AutoEO : MonoBehaviour, IEnvironmentObject, IQuantity {
         _fromMemento = true;
 
         var consumed = GameLogic.Instance.TimeManager.Consumed;
-        float time = Mathf.Min(consumed[AttributeType.Thirst], Quantity / Constants.EOConfig[ConfigType.WaterBowl_Auto].ConsumeSpeed);
-        Quantity -= ((time*Constants.EOConfig[ConfigType.WaterBowl_Auto].ConsumeSpeed)-1.0f);
+        float time = Mathf.Min(consumed[AttributeType.Thirst], Quantity / Constants.EOConfig[MyConfigType].ConsumeSpeed);
+        Quantity -= ((time*Constants.EOConfig[MyConfigType].ConsumeSpeed)-1.0f);
         consumed[AttributeType.Thirst] -= time;
         RefreshAnim();
     }
 
     public IMemento CreateMemento() {
-        GameLogic.Instance.TimeManager.AddHaveQuantity(AttributeType.Thirst, Quantity / Constants.EOConfig[ConfigType.WaterBowl_Auto].ConsumeSpeed);
+        GameLogic.Instance.TimeManager.AddHaveQuantity(AttributeType.Thirst, Quantity / Constants.EOConfig[MyConfigType].ConsumeSpeed);
         int x = int.MinValue;
         int y = int.MinValue;
         foreach (var cell in CellsUsedInGrid) {
