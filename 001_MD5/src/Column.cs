@@ -25,9 +25,9 @@ public class Column : MonoBehaviour {
 			{
 				_cells = new List<Cell>();
 				float refY = 75;
-				for (int i = 0; i < 4; i++) {
+				for (int i = 0; i < Constants.CellsInColumns; i++) {
 					if (i != 0) {
-						refY -= 50;
+						refY -= Constants.CellHeight;
 					}
 					GameObject go = (GameObject)Instantiate(_cellPrefab, new Vector3(transform.position.x, transform.position.y + refY, -50 + 101), Quaternion.identity);
 					Cell cell = go.GetComponent<Cell>();

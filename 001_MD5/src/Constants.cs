@@ -5,9 +5,8 @@
  * are dictionaries filled by collection initializers when the class is first touched, so a
  * duplicate key in any of them throws during type initialization and leaves every member of
  * Constants unusable. The tables point at each other: MenuItemConfig entries carry a PawTradeType
- * whose price sits in PawTradeItems, and SuggestedCoinsValue and MaxGrowLevel are reused as values
- * in other tables. Device and AttributeTypeToText are the only members that keep state, one in
- * PlayerPrefs and one in a static field.
+ * whose price sits in PawTradeItems. Device and AttributeTypeToText are the only members that
+ * keep state, one in PlayerPrefs and one in a static field.
  */
 using System.Collections.Generic;
 using System;
@@ -118,9 +117,7 @@ public static class Constants {
 	public static readonly string FacebookURL = "https://www.facebook.com/ExampleStudio";
 
 	/// <summary>
-	/// Besides its own use, this value sets the required level of AttributeType.Pee, the unlock
-	/// level of ConstructGrass0 and the coin reward for CleanPee, so changing it moves all three at
-	/// once.
+	/// The coin reward for CleanPee in RewardCoin.
 	/// </summary>
 	public const int SuggestedCoinsValue = 10;
 	
@@ -154,10 +151,6 @@ public static class Constants {
 		}
 	}
 	
-	/// <summary>
-	/// Also used as the price of BuyRock0 in PawTradeItems, so raising the grow cap raises that
-	/// price too.
-	/// </summary>
 	public const int MaxGrowLevel = 40;
 	
 	/// <summary>
@@ -211,9 +204,9 @@ public static class Constants {
 #region PawSpa
 	/// <summary>
 	/// Maps each trade to its item. The key is repeated as the first constructor argument, and the
-	/// two must match for a lookup to return the item it names. The number is the price; BuyRock0
-	/// takes MaxGrowLevel and so currently costs 40. MenuItemConfig reaches these entries through
-	/// its PawTradeType, so ConstructDuck, for example, resolves to BuyDuck at 2600.
+	/// two must match for a lookup to return the item it names. The number is the price.
+	/// MenuItemConfig reaches these entries through its PawTradeType, so ConstructDuck, for example,
+	/// resolves to BuyDuck at 2600.
 	/// </summary>
 	public static readonly IDictionary<PawTradeType, PawTradeItem> PawTradeItems = new Dictionary<PawTradeType, PawTradeItem>() {
 		{ PawTradeType.GiveSoap              			, new PawTradeItem( PawTradeType.GiveSoap              		    , 250   )  },
@@ -236,7 +229,7 @@ public static class Constants {
 		{ PawTradeType.BuyWaterBowlBasic     			, new PawTradeItem( PawTradeType.BuyWaterBowlBasic     		    , 80    )  },
 		{ PawTradeType.BuyWaterBowlMetallic  			, new PawTradeItem( PawTradeType.BuyWaterBowlMetallic  		    , 1400  )  },
 		{ PawTradeType.BuyWaterBowlAuto      			, new PawTradeItem( PawTradeType.BuyWaterBowlAuto      		    , 5000  )  },
-		{ PawTradeType.BuyRock0                			, new PawTradeItem( PawTradeType.BuyRock0              		    , MaxGrowLevel    )  },
+		{ PawTradeType.BuyRock0                			, new PawTradeItem( PawTradeType.BuyRock0              		    , 40    )  },
 		{ PawTradeType.BuyRock1                			, new PawTradeItem( PawTradeType.BuyRock1              		    , 45    )  },
 		{ PawTradeType.BuyGrass0               			, new PawTradeItem( PawTradeType.BuyGrass0             		    , 50    )  },
 		{ PawTradeType.BuyGrass1               			, new PawTradeItem( PawTradeType.BuyGrass1             		    , 55    )  },
@@ -254,8 +247,7 @@ public static class Constants {
 	
 	/// <summary>
 	/// Lowest level at which each attribute applies, rising from 1 for the four basic needs to 12
-	/// for Poo. Pee reads SuggestedCoinsValue, so it sits at 10, between Health at 8 and Poo at 12,
-	/// only while that constant stays 10.
+	/// for Poo, with Pee at 10 between Health at 8 and Poo at 12.
 	/// </summary>
 	public static readonly IDictionary<AttributeType,int> AttributeRequiredLevel = new Dictionary<AttributeType,int>() {
 		{ AttributeType.Happiness		, 1  },
@@ -267,7 +259,7 @@ public static class Constants {
 		{ AttributeType.Cleaning   		, 4  },
 		{ AttributeType.Obedience  		, 6  },
 		{ AttributeType.Health     		, 8  },
-		{ AttributeType.Pee        		, SuggestedCoinsValue  },
+		{ AttributeType.Pee        		, 10 },
 		{ AttributeType.Poo        		, 12 }
 	};
 	
@@ -314,8 +306,7 @@ public static class Constants {
 	/// unlock level, and the optional PawTradeType ties the item to its price in PawTradeItems.
 	/// Entries without one, namely the training tricks other than the snack and the four edit
 	/// tools, have no price link. Levels are not unique, so several items open together, for
-	/// example Grass2 and Tree1 at 21. ConstructGrass0 reads SuggestedCoinsValue and so unlocks at
-	/// 10.
+	/// example Grass2 and Tree1 at 21.
 	/// </summary>
 	public static readonly IDictionary<MenuItemType, MenuItemConfig> MenuItemConfig = new Dictionary<MenuItemType, MenuItemConfig>() {
 		{ MenuItemType.GiftSoap                     ,   new MenuItemConfig( MenuItemValueToUnlockType.MaxPetLevel , 4   , PawTradeType.GiveSoap                         )   },
@@ -346,7 +337,7 @@ public static class Constants {
 		{ MenuItemType.ConstructWaterBowlAuto       ,   new MenuItemConfig( MenuItemValueToUnlockType.MaxPetLevel , 29  , PawTradeType.BuyWaterBowlAuto                 )   },		
 		{ MenuItemType.ConstructRock0               ,   new MenuItemConfig( MenuItemValueToUnlockType.MaxPetLevel , 7   , PawTradeType.BuyRock0                         )   },
 		{ MenuItemType.ConstructRock1               ,   new MenuItemConfig( MenuItemValueToUnlockType.MaxPetLevel , 11  , PawTradeType.BuyRock1                         )   },
-		{ MenuItemType.ConstructGrass0              ,   new MenuItemConfig( MenuItemValueToUnlockType.MaxPetLevel , SuggestedCoinsValue  , PawTradeType.BuyGrass0                        )   },
+		{ MenuItemType.ConstructGrass0              ,   new MenuItemConfig( MenuItemValueToUnlockType.MaxPetLevel , 10  , PawTradeType.BuyGrass0                        )   },
 		{ MenuItemType.ConstructGrass1              ,   new MenuItemConfig( MenuItemValueToUnlockType.MaxPetLevel , 12  , PawTradeType.BuyGrass1                        )   },
 		{ MenuItemType.ConstructGrass2              ,   new MenuItemConfig( MenuItemValueToUnlockType.MaxPetLevel , 21  , PawTradeType.BuyGrass2                        )   },
 		{ MenuItemType.ConstructGrass3              ,   new MenuItemConfig( MenuItemValueToUnlockType.MaxPetLevel , 25  , PawTradeType.BuyGrass3                        )   },		

@@ -1397,7 +1397,7 @@ public class GameLogic : MonoBehaviour, IOriginator
                     XpEffect xpgo = ((GameObject)Instantiate(GamePrefabs.Instance._xpPrefab, xpQuantityPosition.Position, Quaternion.identity)).GetComponent<XpEffect>();
                     // Choose random Pet
                     int index = UnityEngine.Random.Range(0, Pets.Count);
-                    for (int i = Pets.Count; Pets[index].Level.CurrentLevel >= 99 && i > 0; index = (index + 1) % Pets.Count, --i) { }
+                    for (int i = Pets.Count; Pets[index].Level.CurrentLevel >= Constants.MaxPetLevel && i > 0; index = (index + 1) % Pets.Count, --i) { }
                     xpgo.GoToTarget(index, quantity);
                     xpQuantityPosition.Quantity -= quantity;
 
@@ -1431,23 +1431,23 @@ public class GameLogic : MonoBehaviour, IOriginator
     #region Social
     public static void TwitterFollow()
     {
-        string s = string.Format("{0}!", String.Format(Strings.Get(StringsKeys.Text_ReceivedCoins), 500));
+        string s = string.Format("{0}!", String.Format(Strings.Get(StringsKeys.Text_ReceivedCoins), Constants.FollowPrize));
         EtceteraAndroid.showToast(s, true);
-        Instance.Paws += 500;
+        Instance.Paws += Constants.FollowPrize;
     }
     public static void TwitterStatusUpdate()
     {
-        string s = string.Format("{0}!", String.Format(Strings.Get(StringsKeys.Text_ReceivedCoins), 250));
+        string s = string.Format("{0}!", String.Format(Strings.Get(StringsKeys.Text_ReceivedCoins), Constants.MessageSentPrize));
         EtceteraAndroid.showToast(s, true);
-        Instance.Paws += 250;
+        Instance.Paws += Constants.MessageSentPrize;
         PlayerPrefs.SetString(PlayerPrefsKeys.LastSentTwitter.ToString(), DateTime.Now.Ticks.ToString());
         PlayerPrefs.Save();
     }
     public static void FacebookDialogCompleted(string text)
     {
-        string s = string.Format("{0}!", String.Format(Strings.Get(StringsKeys.Text_ReceivedCoins), 250));
+        string s = string.Format("{0}!", String.Format(Strings.Get(StringsKeys.Text_ReceivedCoins), Constants.MessageSentPrize));
         EtceteraAndroid.showToast(s, true);
-        Instance.Paws += 250;
+        Instance.Paws += Constants.MessageSentPrize;
         PlayerPrefs.SetString(PlayerPrefsKeys.LastSentFacebook.ToString(), DateTime.Now.Ticks.ToString());
         PlayerPrefs.Save();
     }

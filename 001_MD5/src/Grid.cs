@@ -358,9 +358,9 @@ public class Grid : MonoBehaviour, IOriginator {
 		
 		for(int i = 0; columnId + i < Columns.RightIndex || columnId - i > Columns.LeftIndex; i++) {
 			if (columnId + i < Columns.RightIndex) {	
-				for(int j = 0;cellId + j < 4 || cellId - j > 0; j++)
+				for(int j = 0;cellId + j < Constants.CellsInColumns || cellId - j > 0; j++)
 				{
-					if (cellId + j < 4) {
+					if (cellId + j < Constants.CellsInColumns) {
 						Vector3 pos = Columns[columnId + i].Cells[cellId + j].Position;
 						IList<Cell> aux = GetClosestGrid(pos.x, pos.y, false, lines, columns);
 						if (CheckIfGridIsAvailable(aux))
@@ -376,9 +376,9 @@ public class Grid : MonoBehaviour, IOriginator {
 			}
 
 			if (columnId - i > Columns.LeftIndex) {
-				for(int j = 0;cellId + j < 4 || cellId - j > 0; j++)
+				for(int j = 0;cellId + j < Constants.CellsInColumns || cellId - j > 0; j++)
 				{
-					if (cellId + j < 4) {
+					if (cellId + j < Constants.CellsInColumns) {
 						Vector3 pos = Columns[columnId - i].Cells[cellId + j].Position;
 						IList<Cell> aux = GetClosestGrid(pos.x, pos.y, false, lines, columns);
 						if (CheckIfGridIsAvailable(aux))

@@ -74,7 +74,7 @@ public class IntroScript : MonoBehaviour
                     }
                     else
                     {
-                        _wait = 5;
+                        _wait = Constants.TimeToStart;
                         MyState = States.Wait;
                     }
                 }
@@ -84,7 +84,7 @@ public class IntroScript : MonoBehaviour
                 {
                     _wait -= Time.deltaTime;
 
-                    string stringToShow = _wait > 5 ? Strings.Get(StringsKeys.Button_Continue) : string.Format("{0} ({1})", Strings.Get(StringsKeys.Button_Continue), Mathf.Ceil(_wait).ToString());
+                    string stringToShow = _wait > Constants.TimeToStart ? Strings.Get(StringsKeys.Button_Continue) : string.Format("{0} ({1})", Strings.Get(StringsKeys.Button_Continue), Mathf.Ceil(_wait).ToString());
 
                     if (_lbl_Continue.Text != stringToShow)
                     {

@@ -84,7 +84,7 @@ public class Level : IOriginator
     /// </summary>
     public int NextLevelXP(int currentLevel)
     {
-        if (currentLevel >= 99)
+        if (currentLevel >= Constants.MaxPetLevel)
         {
             return int.MaxValue;
         }

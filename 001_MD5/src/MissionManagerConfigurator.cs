@@ -1430,7 +1430,7 @@ public static class MissionManagerConfigurator
         IMission<MissionType, MissionEventType, RewardType> mission;
         float coins = 999f;
 
-        for (int i = 33; i <= 99; i++)
+        for (int i = 33; i <= Constants.MaxPetLevel; i++)
         {
             mission = new ReachLevelMission((MissionType)1000 + i, "Level " + i, coins, RewardType.Coin, i, missionAccomplished);
             _missionManager[mission.Id] = mission;

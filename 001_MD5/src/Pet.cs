@@ -273,7 +273,7 @@ public class Pet : MonoBehaviour, IOriginator
         Cell closestCell = Grid.Instance.GetClosestCell(transform.position.x, transform.position.y);
         V2<int> id = closestCell.V2;
         int pz = Mathf.Min(Grid.Instance.Columns.RightIndex, id.X + 1);
-        int nz = Mathf.Min(4, id.Y + 2);
+        int nz = Mathf.Min(Constants.CellsInColumns, id.Y + 2);
         for (int lx = Mathf.Max(Grid.Instance.Columns.LeftIndex, id.X - 1); lx <= pz; lx++)
         {
             for (int ly = Mathf.Max(0, id.Y - 1); ly < nz; ly++)

@@ -31,7 +31,7 @@ public class SuperSingleFX : MonoBehaviour {
     {
         if ( _restoreMusic && !audio.isPlaying) {
             _restoreMusic = false;
-            GameLogic.SoundManager.Music.volume = .6f;
+            GameLogic.SoundManager.Music.volume = Constants.MusicVolume;
         }
     }
 
