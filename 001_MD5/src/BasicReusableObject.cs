@@ -57,8 +57,6 @@ public class BasicReusableObject: MonoBehaviour, IOriginator, IReusableObject<Re
 
 	public IMemento CreateMemento()
 	{
-		BasicMemento basicMemento = new BasicMemento( name , transform.position , transform.rotation.eulerAngles , Type );
-		
-		return basicMemento;
+		return new BasicMemento( name , transform.position , transform.rotation.eulerAngles , Type );
 	}
 }

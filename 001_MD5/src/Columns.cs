@@ -46,6 +46,6 @@ public class Columns : IEnumerable<Column> {
 	}
 	
 	public IEnumerator<Column> GetEnumerator() {
-		return _columns.Values.GetEnumerator() as  IEnumerator<Column>;
+		return _columns.Values.GetEnumerator();
 	}
 }

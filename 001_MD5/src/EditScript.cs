@@ -157,7 +157,7 @@ public class EditScript : MonoBehaviour
 						if (eo != null) {
 								if (eo is IQuantity) {
 										var q = (IQuantity)eo;
-										var f = ((float)q.Quantity) / ((float)q.FullQuantity);
+										var f = q.Quantity / q.FullQuantity;
 
 										switch (q.FixType) {
 										case FixType.RepairBed:

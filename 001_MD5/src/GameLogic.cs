@@ -1289,9 +1289,7 @@ public class GameLogic : MonoBehaviour, IOriginator
         Grid.Instance.Clear();
         Pets.Clear();
 
-        IMemento memento = new GameMemento(Player.CreateMemento(), Paws, TotalPaws, gridMementos, eomementos, petMementos, TimeManager.CreateMemento(), MissionManager.CreateMemento(), Finger.CreateMemento());
-
-        return memento;
+        return new GameMemento(Player.CreateMemento(), Paws, TotalPaws, gridMementos, eomementos, petMementos, TimeManager.CreateMemento(), MissionManager.CreateMemento(), Finger.CreateMemento());
     }
     public void RequestFeedback(Pet pet, string toDo, string done)
     {

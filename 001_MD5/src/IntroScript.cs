@@ -26,7 +26,7 @@ public class IntroScript : MonoBehaviour
 
     void Start()
     {
-        Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
         MyState = States.Start;
 

@@ -143,7 +143,7 @@ public class MissionItem : MonoBehaviour
         {
             _quantityToRemove -= quantity;
 
-            _prop = _quantityToRemove * 1f / (float)_mission.Reward;
+            _prop = _quantityToRemove * 1f / _mission.Reward;
 
             if (_quantityToRemove == 0)
             {

@@ -60,8 +60,7 @@ public class MissionManager<T,U,R> : IOriginator,IEnumerable<IMission<T,U,R>>
 			foreach(U eventKey in value.AcceptableEvents)
 			{
 				if(!_subscriber.ContainsKey(eventKey))
-					_subscriber[eventKey]=(IList<IMission<T,U,R>>)
-						new List<IMission<T,U,R>>();
+					_subscriber[eventKey]=new List<IMission<T,U,R>>();
 				_subscriber[eventKey].Add(value);
 			}
 		}
@@ -82,12 +81,11 @@ public class MissionManager<T,U,R> : IOriginator,IEnumerable<IMission<T,U,R>>
 	#region IEnumerable implementation
 	public IEnumerator<IMission<T,U,R>> GetEnumerator ()
 	{
-		var ll=this.Missions.OrderBy(p=>
-		             (p.Value as IMission<T,U,R>).Priority
+		var orderedMissions=this.Missions.OrderBy(p=>
+		             p.Value.Priority
 		);
-		var kkk=(from p in ll
-		         select p.Value as IMission<T,U,R>).AsEnumerable();
-		return kkk.GetEnumerator();
+		return (from p in orderedMissions
+		         select p.Value).GetEnumerator();
 	}
 	#endregion
 	#region IEnumerable implementation

@@ -436,7 +436,7 @@ public class Pet : MonoBehaviour, IOriginator
             else
             {
                 int rewardXp = 0;
-                int rnd = (int)UnityEngine.Random.Range(0, 4);
+                int rnd = UnityEngine.Random.Range(0, 4);
                 switch (rnd)
                 {
                     case 0:

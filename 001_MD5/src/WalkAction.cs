@@ -133,8 +133,7 @@ public class WalkAction : IAction
         while (_endCell == null || startCell == _endCell || (startCell.EnvironmentObject != null && startCell.EnvironmentObject == _endCell.EnvironmentObject) || (_endCell.EnvironmentObject != null && _endCell.EnvironmentObject.IsOccupied || startCell.AdjustedPosition == _endCell.AdjustedPosition))
         {
             Vector2 pos = ChooseRandomPosition();
-            var _targetCell = Grid.Instance.GetClosestCell(pos.x, pos.y, false);
-            _endCell = _targetCell;
+            _endCell = Grid.Instance.GetClosestCell(pos.x, pos.y, false);
         }
         IList<Cell> cellsToSkip;
         if (startCell.EnvironmentObject != null && startCell.EnvironmentObject.CellsUsedInGrid != null)
