@@ -63,9 +63,9 @@ public class AttributeManager : IOriginator {
 	}
 
 	public void SetMemento(IMemento memento) {
-		AttributeManagerMemento AttributeManagerMemento = (AttributeManagerMemento) memento;
+		AttributeManagerMemento attributeManagerMemento = (AttributeManagerMemento) memento;
 		TimeManager timeManager = GameLogic.Instance.TimeManager;
-		foreach (KeyValuePair<AttributeType, float> pair in AttributeManagerMemento)
+		foreach (KeyValuePair<AttributeType, float> pair in attributeManagerMemento)
 		{
 			Attributes[pair.Key].Value = pair.Value;
 			if (timeManager.AttributeChangePerMinute.ContainsKey(pair.Key))

@@ -95,12 +95,12 @@ public class GameLogic : MonoBehaviour, IOriginator
     {
         get
         {
-            int a = int.MinValue;
+            int maxLevel = int.MinValue;
             foreach (Pet pet in Pets)
             {
-                if (pet.Level.CurrentLevel > a) { a = pet.Level.CurrentLevel; }
+                if (pet.Level.CurrentLevel > maxLevel) { maxLevel = pet.Level.CurrentLevel; }
             }
-            return a;
+            return maxLevel;
         }
     }
 
@@ -631,7 +631,7 @@ public class GameLogic : MonoBehaviour, IOriginator
                     Camera.main.transform.position += new Vector3(1000f, 1000f, 0f);
                     quit = true;
                 };
-                System.Action showNothing = () =>
+                System.Action closed = () =>
                 {
                     if (quit) { StartCoroutine(this.Quit()); }
                 };
@@ -641,7 +641,7 @@ public class GameLogic : MonoBehaviour, IOriginator
                                                                           confirm,
                                                                           StringsKeys.Button_No,
                                                                           () => { },
-                                                                          showNothing));
+                                                                          closed));
             }
         }
         #endregion
@@ -1026,8 +1026,8 @@ public class GameLogic : MonoBehaviour, IOriginator
             string save = PlayerPrefs.GetString(PlayerPrefsKeys.SavedGame.ToString(), string.Empty);
             if (string.IsNullOrEmpty(save)) { return false; }
 
-            byte[] b1 = System.Convert.FromBase64String(save);
-            var stream = new MemoryStream(b1);
+            byte[] bytes = System.Convert.FromBase64String(save);
+            var stream = new MemoryStream(bytes);
             var formatter = new BinaryFormatter();
             formatter.Binder = new SaveGameBinder();
             IMemento memento = (IMemento)formatter.Deserialize(stream);
@@ -1047,8 +1047,8 @@ public class GameLogic : MonoBehaviour, IOriginator
 
                 string save = FrozenPlayerPrefs.GetString(PlayerPrefsKeys.SavedGameBackup.ToString(), string.Empty);
                 if (string.IsNullOrEmpty(save)) { return false; }
-                byte[] b2 = System.Convert.FromBase64String(save);
-                var stream = new MemoryStream(b2);
+                byte[] bytes = System.Convert.FromBase64String(save);
+                var stream = new MemoryStream(bytes);
                 var formatter = new BinaryFormatter();
                 formatter.Binder = new SaveGameBinder();
                 IMemento memento = (IMemento)formatter.Deserialize(stream);
@@ -1257,7 +1257,7 @@ public class GameLogic : MonoBehaviour, IOriginator
     }
     public IMemento CreateMemento()
     {
-        IMemento gridMementos = Grid.Instance.CreateMemento();
+        IMemento gridMemento = Grid.Instance.CreateMemento();
         List<IEnvironmentObject> checkedList = new List<IEnvironmentObject>();
         List<IMemento> eomementos = new List<IMemento>();
         foreach (Column column in Grid.Instance.Columns)
@@ -1289,7 +1289,7 @@ public class GameLogic : MonoBehaviour, IOriginator
         Grid.Instance.Clear();
         Pets.Clear();
 
-        return new GameMemento(Player.CreateMemento(), Paws, TotalPaws, gridMementos, eomementos, petMementos, TimeManager.CreateMemento(), MissionManager.CreateMemento(), Finger.CreateMemento());
+        return new GameMemento(Player.CreateMemento(), Paws, TotalPaws, gridMemento, eomementos, petMementos, TimeManager.CreateMemento(), MissionManager.CreateMemento(), Finger.CreateMemento());
     }
     public void RequestFeedback(Pet pet, string toDo, string done)
     {
@@ -1392,11 +1392,11 @@ public class GameLogic : MonoBehaviour, IOriginator
                 foreach (XpQuantityPosition xpQuantityPosition in _xpQuantityPositions)
                 {
                     int quantity = Mathf.Min((int)Mathf.Max(10, xpQuantityPosition.Quantity * 0.2f), xpQuantityPosition.Quantity);
-                    XpEffect xpgo = ((GameObject)Instantiate(GamePrefabs.Instance._xpPrefab, xpQuantityPosition.Position, Quaternion.identity)).GetComponent<XpEffect>();
+                    XpEffect xpEffect = ((GameObject)Instantiate(GamePrefabs.Instance._xpPrefab, xpQuantityPosition.Position, Quaternion.identity)).GetComponent<XpEffect>();
                     // Choose random Pet
                     int index = UnityEngine.Random.Range(0, Pets.Count);
                     for (int i = Pets.Count; Pets[index].Level.CurrentLevel >= Constants.MaxPetLevel && i > 0; index = (index + 1) % Pets.Count, --i) { }
-                    xpgo.GoToTarget(index, quantity);
+                    xpEffect.GoToTarget(index, quantity);
                     xpQuantityPosition.Quantity -= quantity;
 
                     if (xpQuantityPosition.WhenRemove != null)

@@ -237,8 +237,8 @@ public class Grid : MonoBehaviour, IOriginator {
 	{
 		get
 		{
-			Column lColumn = Columns[Columns.RightIndex];
-			Vector3 pos = lColumn.Position;
+			Column rColumn = Columns[Columns.RightIndex];
+			Vector3 pos = rColumn.Position;
 			return new Vector2(50 + pos.x, pos.y - 100);
 		}
 	}

@@ -101,8 +101,8 @@ public class Level : IOriginator
 
     public void SetMemento(IMemento memento)
     {
-        var _memento = (LevelMemento)memento;
-        _xp = _memento.XP;
+        var levelMemento = (LevelMemento)memento;
+        _xp = levelMemento.XP;
     }
 
     public IMemento CreateMemento()

@@ -78,11 +78,11 @@ public class Paw : MonoBehaviour
         Direction++;
            
         Vector3 distance = _target - transform.position;
-        float Time = 0.5f;
+        float flightTime = 0.5f;
          
         _speed    = new Vector3(
-            distance.x * Time, 
-            distance.y / Time - (GravityExplode.y * Time)/2, 
+            distance.x * flightTime, 
+            distance.y / flightTime - (GravityExplode.y * flightTime)/2, 
             0.0f);
         
     }
@@ -92,11 +92,11 @@ public class Paw : MonoBehaviour
     /// </summary>
     public bool CheckTap(Vector2 tapPoint)
     {
-        var distance = (Vector2)transform.position;
+        var position = (Vector2)transform.position;
         
         if (_state == States.Waiting || _state == States.Hiding)
         {
-            if (Vector2.Distance(tapPoint, distance) <= MinTapDistance)
+            if (Vector2.Distance(tapPoint, position) <= MinTapDistance)
             {
                 GameLogic.MissionManager.Update(MissionEventType.Picked_Coin);
                 ForceTap();

@@ -272,11 +272,11 @@ public class Pet : MonoBehaviour, IOriginator
     {
         Cell closestCell = Grid.Instance.GetClosestCell(transform.position.x, transform.position.y);
         V2<int> id = closestCell.V2;
-        int pz = Mathf.Min(Grid.Instance.Columns.RightIndex, id.X + 1);
-        int nz = Mathf.Min(Constants.CellsInColumns, id.Y + 2);
-        for (int lx = Mathf.Max(Grid.Instance.Columns.LeftIndex, id.X - 1); lx <= pz; lx++)
+        int maxX = Mathf.Min(Grid.Instance.Columns.RightIndex, id.X + 1);
+        int endY = Mathf.Min(Constants.CellsInColumns, id.Y + 2);
+        for (int lx = Mathf.Max(Grid.Instance.Columns.LeftIndex, id.X - 1); lx <= maxX; lx++)
         {
-            for (int ly = Mathf.Max(0, id.Y - 1); ly < nz; ly++)
+            for (int ly = Mathf.Max(0, id.Y - 1); ly < endY; ly++)
             {
                 RefreshMemory(Grid.Instance.GetCell(lx, ly));
             }
@@ -420,13 +420,13 @@ public class Pet : MonoBehaviour, IOriginator
     }
     public void DoCommandAction()
     {
-        var petAction = CommandAction == null ? null : CommandAction.ToString();
+        var toDo = CommandAction == null ? null : CommandAction.ToString();
         StopExpression(CurrentExpression);
         DoneFeedback = Feedback.None;
         if (HaveCommandAction)
         {
-            float pt = AttributeManager[AttributeType.Obedience].Value;
-            if (UnityEngine.Random.value < (pt + Train[CommandTrainType].Percent) / 2f)
+            float obedience = AttributeManager[AttributeType.Obedience].Value;
+            if (UnityEngine.Random.value < (obedience + Train[CommandTrainType].Percent) / 2f)
             {
                 Action = CommandAction;
                 Action.Start();
@@ -474,7 +474,7 @@ public class Pet : MonoBehaviour, IOriginator
             DoneCorrectAction = false;
             Action = new SitAction(this);
         }
-        GameLogic.Instance.RequestFeedback(this, petAction, Action.ToString());
+        GameLogic.Instance.RequestFeedback(this, toDo, Action.ToString());
     }
     //*Forced actions
     public bool IsRemedyForced

@@ -169,12 +169,12 @@ public class PopupTextScript : MonoBehaviour
         {
             if ( State == PopupState.Show )
             {
-                string textFiedl = _fieldText.Text;
+                string text = _fieldText.Text;
 
-                if( _validationFunction( textFiedl ) )
+                if( _validationFunction( text ) )
                 {
                     Hide();
-                    _positiveAction( textFiedl) ;
+                    _positiveAction( text) ;
                 }
             }
         }

@@ -19,7 +19,7 @@ public class TimeManager : IOriginator
 	/// </summary>
 	private readonly IDictionary<AttributeType , float> ConsumePerMinutePerPet;
 	/// <summary>
-	/// These two tables are public; the methods shown here read only ConsumePerMinutePerPet.
+	/// These two tables are read by AttributeManager; this class itself reads only ConsumePerMinutePerPet.
 	/// </summary>
 	public readonly IDictionary<AttributeType , float> AttributeChangePerMinute;
 	public readonly IDictionary<AttributeType , float> MinuteToFullRandomChangeAttribute;
@@ -133,7 +133,7 @@ public class TimeManager : IOriginator
 		bool notificationMode = PlayerPrefs.GetInt( PlayerPrefsKeys.IsNotificationOn.ToString(), 1 ) == 1;
 		// The first alert names a random pet, and the index advances after each alert so alerts
 		// rotate through the names.
-		int c = UnityEngine.Random.Range( 0 , PetsNames.Count );
+		int nameIndex = UnityEngine.Random.Range( 0 , PetsNames.Count );
 		foreach( var keyValuePair in HaveQuantity )
 		{
 			// This is the time until the quantity runs out. For example, 0.5 Hunger with 1 pet
@@ -150,24 +150,24 @@ public class TimeManager : IOriginator
 				switch( keyValuePair.Key )
 				{
 					case AttributeType.Hunger:
-						title = string.Format( Strings.Get( StringsKeys.Alert_Hunger ) , PetsNames[c] );
+						title = string.Format( Strings.Get( StringsKeys.Alert_Hunger ) , PetsNames[nameIndex] );
 						text = Strings.Get( StringsKeys.Alert_NoHunger );
-						tickerText = string.Format( Strings.Get( StringsKeys.Alert_Hunger ) , PetsNames[c] );
+						tickerText = string.Format( Strings.Get( StringsKeys.Alert_Hunger ) , PetsNames[nameIndex] );
 						break;
 					case AttributeType.Thirst:
-						title = string.Format( Strings.Get( StringsKeys.Alert_Thirst ) , PetsNames[c] );
+						title = string.Format( Strings.Get( StringsKeys.Alert_Thirst ) , PetsNames[nameIndex] );
 						text = Strings.Get( StringsKeys.Alert_NoThirst );
-						tickerText = string.Format( Strings.Get( StringsKeys.Alert_Thirst ) , PetsNames[c] );
+						tickerText = string.Format( Strings.Get( StringsKeys.Alert_Thirst ) , PetsNames[nameIndex] );
 						break;
 					case AttributeType.Sleepiness:
-						title = string.Format( Strings.Get( StringsKeys.Alert_Sleepiness ) , PetsNames[c] );
+						title = string.Format( Strings.Get( StringsKeys.Alert_Sleepiness ) , PetsNames[nameIndex] );
 						text = Strings.Get( StringsKeys.Alert_NoSleepiness );
-						tickerText = string.Format( Strings.Get( StringsKeys.Alert_Sleepiness ) , PetsNames[c] );
+						tickerText = string.Format( Strings.Get( StringsKeys.Alert_Sleepiness ) , PetsNames[nameIndex] );
 						break;
 					case AttributeType.Fun:
-						title = string.Format( Strings.Get( StringsKeys.Alert_Fun ) , PetsNames[c] );
+						title = string.Format( Strings.Get( StringsKeys.Alert_Fun ) , PetsNames[nameIndex] );
 						text = Strings.Get( StringsKeys.Alert_NoFun );
-						tickerText = string.Format( Strings.Get( StringsKeys.Alert_Fun ) , PetsNames[c] );
+						tickerText = string.Format( Strings.Get( StringsKeys.Alert_Fun ) , PetsNames[nameIndex] );
 						break;
 					// Other attributes, such as Pee or Poo, get no alert and do not advance the
 					// pet name.
@@ -178,7 +178,7 @@ public class TimeManager : IOriginator
 				{
 					GameManager.FrozenNotification.ScheduleNotification( (long)( minutesToConsume * 60 ) , title , text , tickerText , keyValuePair.Key.ToString() );
 				}
-				c = ( c + 1 ) % PetsNames.Count;
+				nameIndex = ( nameIndex + 1 ) % PetsNames.Count;
 			}
 		}
 		return new TimeManagerMemento( DateTime.Now );

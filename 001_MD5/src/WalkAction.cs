@@ -203,22 +203,22 @@ public class WalkAction : IAction
             return;
         }
 
-        AttributeType? _desiredAttribute = null;
-        float _attributeValue = float.MaxValue;
+        AttributeType? desiredAttribute = null;
+        float lowestValue = float.MaxValue;
 
         foreach (AttributeType at in DesireAttributes)
         {
-            if (_pet.AttributeManager[at].Value < _attributeValue && GameLogic.Instance.MaxPetLevel >= Constants.AttributeRequiredLevel[at])
+            if (_pet.AttributeManager[at].Value < lowestValue && GameLogic.Instance.MaxPetLevel >= Constants.AttributeRequiredLevel[at])
             {
-                _desiredAttribute = at;
-                _attributeValue = _pet.AttributeManager[at].Value;
+                desiredAttribute = at;
+                lowestValue = _pet.AttributeManager[at].Value;
             }
 
         }
 
-        if (_desiredAttribute.HasValue && UnityEngine.Random.value > _attributeValue)
+        if (desiredAttribute.HasValue && UnityEngine.Random.value > lowestValue)
         {
-            ((GameObject)Object.Instantiate(GamePrefabs.Instance._desireEffectPrefab)).GetComponent<DesireEffect>().Reset(_pet, _desiredAttribute.Value);
+            ((GameObject)Object.Instantiate(GamePrefabs.Instance._desireEffectPrefab)).GetComponent<DesireEffect>().Reset(_pet, desiredAttribute.Value);
             _pet.DesiredLastTime = true;
         }
     }

@@ -237,8 +237,8 @@ public class WaterBowl_BasicEO : MonoBehaviour, IEnvironmentObject, IQuantity, I
     {
         transform.parent = Grid.Instance.transform;
         var eoMemento = (EOMemento)memento;
-        var temp = Grid.Instance.Columns[eoMemento.X].Cells[eoMemento.Y];
-        CellsUsedInGrid = Grid.Instance.GetClosestGrid(temp.Position.x, temp.Position.y, false, SpaceCellsUsedInGrid[0], SpaceCellsUsedInGrid[1]);
+        var savedCell = Grid.Instance.Columns[eoMemento.X].Cells[eoMemento.Y];
+        CellsUsedInGrid = Grid.Instance.GetClosestGrid(savedCell.Position.x, savedCell.Position.y, false, SpaceCellsUsedInGrid[0], SpaceCellsUsedInGrid[1]);
         foreach (var cell in CellsUsedInGrid)
         {
             cell.EnvironmentObject = this;
